@@ -1,0 +1,51 @@
+using UnityEngine;
+
+	[System.Serializable]
+	public class BarMove : MonoBehaviour {
+
+		private float MousePositionBuffer;
+		public float DeltaMousePosition;
+		public float Offset;
+		public bool Move;
+
+		public float MaxScale = 1f;
+		public float Sensitivity = 1f;
+		
+		public void OnMouseDown() {
+			Move = true;
+		}
+		
+		public void OnMouseUp() {
+			Move = false;
+		}
+		
+		public void Update() {
+			
+			if (Move) {
+				DeltaMousePosition = (Input.mousePosition.x - MousePositionBuffer);
+				
+				// The bounds check uses the raw Sensitivity, while the applied step is scaled by
+				// 450/Screen.width. On a 900-pixel screen the applied step is half the size that
+				// was checked.
+				if (transform.localScale.x + DeltaMousePosition * Sensitivity < MaxScale) {
+					if (transform.localScale.x + DeltaMousePosition * Sensitivity > 0) {
+						var temp = transform.localScale;
+						temp.x = transform.localScale.x + DeltaMousePosition * (Sensitivity * 450f / Screen.width);
+						transform.localScale = temp;
+
+						var tempt = transform.localPosition;
+						tempt.x = Offset + transform.localScale.x * 5;
+						transform.localPosition = tempt;
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// The mouse x is recorded after every Update, so the next frame's delta covers exactly one
+		/// frame.
+		/// </summary>
+		public void LateUpdate() {
+			MousePositionBuffer = Input.mousePosition.x;
+		}
+	}

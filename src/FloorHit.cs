@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour.
+/// </summary>
+[Serializable]
+public class FloorHit : MonoBehaviour
+{
+}
