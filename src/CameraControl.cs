@@ -19,11 +19,11 @@ public class CameraControl : MonoBehaviour {
 	public void Update() {
 		
 		if (Input.GetKeyDown("mouse 1")) {
-			(this.gameObject.GetComponent("MouseLook") as MonoBehaviour).enabled = true;
+			(this.gameObject.GetComponent("CameraLook") as MonoBehaviour).enabled = true;
 		}
 		
 		if (Input.GetKeyUp("mouse 1")) {
-			(this.gameObject.GetComponent("MouseLook") as MonoBehaviour).enabled = false;
+			(this.gameObject.GetComponent("CameraLook") as MonoBehaviour).enabled = false;
 		}
 
 		if (Input.GetKeyDown("mouse 0")) {

@@ -21,7 +21,7 @@ public class GUITextFields : MonoBehaviour
         while (this.StringCounter + 1 < this.Strings.Length)
         {
             this.StringCounter++;
-            if (this.TextType == TextTypeEnum.GUI_Text)
+            if (this.TextType == TextTypeEnum.GUIText)
             {
                 base.GetComponent<GUIText>().text = base.GetComponent<GUIText>().text + this.Strings[this.StringCounter] + "\n";
             }

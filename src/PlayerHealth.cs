@@ -41,7 +41,7 @@ public class PlayerHealth : MonoBehaviour
 		// The bar's fill at start counts as full health, so later fills scale from it rather than
 		// from 1.
 		FillerStartingWidth = GuiFiller.fillAmount;
-		Deaths = PlayerPrefs.GetInt("P"+" layer" + OpponentID.ToString("0") + "Deaths", Deaths);
+		Deaths = PlayerPrefs.GetInt("Player" + OpponentID.ToString("0") + "Deaths", Deaths);
 		
 	}
 	

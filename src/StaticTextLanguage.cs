@@ -34,7 +34,7 @@ public class StaticTextLanguage : MonoBehaviour
 		// A saved 1 selects Russian; any other value, including none, selects English.
 		if(PlayerPrefs.GetInt("Language",0) == 1)
 		{
-			if(Type == TextTypeEnum.Gui_Text)
+			if(Type == TextTypeEnum.GUIText)
 			{
 				GetComponent<GUIText>().text = Russian;
 				
@@ -48,7 +48,7 @@ public class StaticTextLanguage : MonoBehaviour
 		}
 		else
 		{
-			if(Type == TextTypeEnum.Gui_Text)
+			if(Type == TextTypeEnum.GUIText)
 			{
 				GetComponent<GUIText>().text = English;
 				

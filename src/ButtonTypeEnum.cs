@@ -1,0 +1,1 @@
+public enum ButtonTypeEnum { GUIButton, InGameButton, OuterGuiButton }

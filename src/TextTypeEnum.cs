@@ -1,0 +1,1 @@
+public enum TextTypeEnum { GUIText, Text_Mesh }
