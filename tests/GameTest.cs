@@ -45,6 +45,35 @@ public abstract class GameTest
 
 	protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
+	protected static HomeScene Home()
+	{
+		Load(1);
+		return Find<HomeScene>("HomeScene");
+	}
+
+	// From the menu, as the game gets there: the Home scene spawns the persistent "Ads" object first.
+	protected static GameManager Match(bool single)
+	{
+		Load(1);
+		GlobalValues.Is_Single_Player = single;
+		Load(single ? 2 : 3);
+		return Find<GameManager>("GameManager");
+	}
+
+	protected static Transform Fighter(string side, int child) { return GameObject.Find(side + "Player").transform.GetChild(child); }
+
+	protected static Collision Hit(Component other, float force)
+	{
+		return new Collision { gameObject = other.gameObject, relativeVelocity = new Vector3(0, 0, force), contacts = new[] { new ContactPoint { point = other.transform.position } } };
+	}
+
+	protected static void Key(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Engine.Frame();
+		Input.SetKey(key, false);
+	}
+
 	protected static string Log(Action action)
 	{
 		var old = Console.Out;
