@@ -232,12 +232,14 @@ namespace UnityEngine
 		{
 			persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity-standin", identifier);
 			dataPath = Path.Combine(persistentDataPath, "Data");
+			Directory.CreateDirectory(dataPath);
 		}
 
 		internal static void Reset()
 		{
 			persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-standin-" + Guid.NewGuid().ToString("N"));
 			dataPath = Path.Combine(persistentDataPath, "Data");
+			Directory.CreateDirectory(dataPath);
 			lastOpenedURL = null;
 			isQuitting = false;
 			loadedLevel = 0;
