@@ -37,8 +37,9 @@ public abstract class GameTest
 	// Builds a scene of its own for a script that no example scene holds, then starts it.
 	protected static void Build(Action build)
 	{
-		Engine.AddScene("Test", build);
-		Application.LoadLevel("Test");
+		string name = "Test" + Time.frameCount;
+		Engine.AddScene(name, build);
+		Application.LoadLevel(name);
 		Engine.Frame();
 		Engine.Frame();
 	}

@@ -9,6 +9,16 @@ public class MatchTests : GameTest
 	static Controls Controls(string side) { return GameObject.Find(side + "Player").GetComponent<Controls>(); }
 
 	[Fact]
+	public void TheStartPlaysFromTheSplashToASinglePlayerWin()
+	{
+		Engine.Reset();
+		Assert.Equal(0, Program.Main());
+		Assert.Equal("You Won!", Find<Text>("WinText").text);
+		Assert.Equal(new[] { 3, 0 }, GameManager.score);
+		Assert.Equal(50, GlobalValues.Coins);
+	}
+
+	[Fact]
 	public void SetupPlacesArenaAndFightersFacingEachOtherWithTheAiOnTheRight()
 	{
 		GlobalValues.Arena_Num = 2;
