@@ -252,7 +252,7 @@ public class MatchTests : GameTest
 		Engine.Run(1.1f);
 		Advertisement.ready = false;
 		manager.Need_chance_Yes();
-		Assert.False(manager.Need_Chance_Panel.transform.GetChild(0).GetChild(0).gameObject.activeSelf == false);
+		Assert.True(manager.Need_Chance_Panel.transform.GetChild(0).GetChild(0).gameObject.activeSelf);
 		Engine.Run(1.1f);
 		Assert.False(manager.Need_Chance_Panel.activeSelf);
 		Assert.True(manager.GameOverPanel.activeSelf);

@@ -271,7 +271,6 @@ public class ToolTests : GameTest
 		Assert.NotNull(GameObject.Find("Keep"));
 		Assert.NotNull(GameObject.Find("Music"));
 		Assert.Null(GameObject.Find("Url"));
-		GameObject.Find("Keep").SendMessage("OnMouseDown");
 		Scenes.Obj("Quit").AddComponent<QuitApplicationOnMouse>().gameObject.SendMessage("OnMouseDown");
 		Assert.True(Application.isQuitting);
 		Assert.Equal(0, PlayerPrefs.GetInt("MenuTempLoadCount"));
