@@ -153,6 +153,7 @@ namespace UnityEngine
 			Input.Reset();
 			Screen.width = Screen.currentResolution.width = 1280;
 			Screen.height = Screen.currentResolution.height = 720;
+			Screen.fullScreen = true;
 			SystemInfo.deviceType = DeviceType.Desktop;
 			Application.Reset();
 			RenderSettings.skybox = null;
