@@ -326,12 +326,11 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal double resumeAt;
 		internal int resumeFrame;
-		internal bool done;
 
 		// Runs to the next yield; false once the routine has ended.
 		internal bool Step()
 		{
-			if (!routine.MoveNext()) { done = true; return false; }
+			if (!routine.MoveNext()) return false;
 			var wait = routine.Current as WaitForSeconds;
 			resumeAt = wait != null ? Time.now + wait.seconds : Time.now;
 			resumeFrame = Engine.frame + 1;

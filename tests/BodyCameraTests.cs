@@ -127,6 +127,14 @@ public class BodyCameraTests : GameTest
 		Engine.Frame();
 	}
 
+	static void FollowableBall()
+	{
+		var ball = Scenes.Obj("Ball");
+		ball.tag = "Followable";
+		ball.AddComponent<BoxCollider>();
+		ball.transform.position = new Vector3(0, 0, 20);
+	}
+
 	[Fact]
 	public void CameraControlFollowsAClickedTargetTogglesLookAndPullsInAtWalls()
 	{
@@ -143,10 +151,7 @@ public class BodyCameraTests : GameTest
 			control.Speed = 1;
 			control.Smart = control.DoSyncPosition = true;
 			control.CameraDebugRaycastMask = 1 << 4;
-			var ball = Scenes.Obj("Ball");
-			ball.tag = "Followable";
-			ball.AddComponent<BoxCollider>();
-			ball.transform.position = new Vector3(0, 0, 20);
+			FollowableBall();
 		});
 		var control = Find<CameraControl>("Rig");
 		Input.mousePosition = new Vector3(640, 360, 0);
@@ -187,10 +192,7 @@ public class BodyCameraTests : GameTest
 			var control = rig.AddComponent<TouchCameraControl>();
 			control.MainCamera = Scenes.Obj("Camera", rig.transform).AddComponent<Camera>();
 			control.Target = control.DefaultTarget = Scenes.Obj("Default").transform;
-			var ball = Scenes.Obj("Ball");
-			ball.tag = "Followable";
-			ball.AddComponent<BoxCollider>();
-			ball.transform.position = new Vector3(0, 0, 20);
+			FollowableBall();
 		});
 		var control = Find<TouchCameraControl>("Rig");
 		Input.mousePosition = new Vector3(640, 360, 0);

@@ -230,13 +230,20 @@ public class MatchTests : GameTest
 		Assert.Equal(50, GlobalValues.Coins);
 	}
 
-	[Fact]
-	public void WatchingAnAdTakesBackTheOpponentsPointAndReplaysTheRound()
+	// A single-player match lost 0:3, with the extra-chance panel up.
+	static GameManager LostWithChanceOffered()
 	{
 		GameManager.score = new[] { 0, 2 };
 		var manager = Match(true);
 		manager.Win(1, false);
 		Engine.Run(1.1f);
+		return manager;
+	}
+
+	[Fact]
+	public void WatchingAnAdTakesBackTheOpponentsPointAndReplaysTheRound()
+	{
+		var manager = LostWithChanceOffered();
 		manager.Need_chance_Yes();
 		Engine.Run(1.6f);
 		Assert.Equal(2, GameManager.score[1]);
@@ -246,10 +253,7 @@ public class MatchTests : GameTest
 	[Fact]
 	public void WithoutAnAdOrWhenDeclinedTheChanceEndsInGameOver()
 	{
-		GameManager.score = new[] { 0, 2 };
-		var manager = Match(true);
-		manager.Win(1, false);
-		Engine.Run(1.1f);
+		var manager = LostWithChanceOffered();
 		Advertisement.ready = false;
 		manager.Need_chance_Yes();
 		Assert.True(manager.Need_Chance_Panel.transform.GetChild(0).GetChild(0).gameObject.activeSelf);
