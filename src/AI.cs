@@ -37,7 +37,7 @@ public class AI : MonoBehaviour {
 				// after about 10 steps and the reset comes after about 50.
 				HitCycle+=GlobalValues.difficulty;
 				if (Vector3.Distance (Hand.position, OpponentChest.position) > 0.5f || Vector3.Distance (Hand2.position, OpponentChest.position) > 0.5f) {
-					if(Vector3.Distance (Hand.position, OpponentChest.position) < 1.5f || Vector3.Distance (Hand2.position, OpponentChest.position) > 1.5f){
+					if(Vector3.Distance (Hand.position, OpponentChest.position) < 1.5f || Vector3.Distance (Hand2.position, OpponentChest.position) < 1.5f){
 						if (HitCycle > 1f) {
 							Control.PrimaryActionButtonDown ();
 						}else{

@@ -41,6 +41,10 @@ public class Balance : MonoBehaviour {
     int Counter = 0;
 	//To check if we're done
     bool CheckDone = false;
+	void Start(){
+		if(Manager == null)
+			Manager = GameObject.Find("GameManager").GetComponent<GameManager>();
+	}
 	/// <summary>
 	/// Each physics step, while holding, this keeps the body upright with x torque. When footing is
 	/// lost it saves and clears forces and constraints, then restores them on standing again. When

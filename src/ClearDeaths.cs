@@ -14,8 +14,7 @@ public class ClearDeaths : MonoBehaviour
     public void OnMouseDown()
     {
         this.Objects = (PlayerHealth[])UnityEngine.Object.FindObjectsOfType(typeof(PlayerHealth));
-        // Counter is never reset, so a second click finds it already at the end and clears
-        // nothing.
+        this.Counter = 0;
         while (this.Counter < this.Objects.Length)
         {
             this.Objects[this.Counter].ClearDeathsCount();

@@ -190,8 +190,8 @@ using UnityEngine.UI;
 		}
 		
 		/// <summary>
-		/// Mirror of Backwards, but the stepping foot gets a larger push (left 15×, right 20×
-		/// Strength against 10× going back), and the step spring is fixed at 4.
+		/// Mirror of Backwards, but the stepping foot gets a larger push (15× Strength against
+		/// 10× going back), and the step spring is fixed at 4.
 		/// </summary>
 		public void Forwards() {
 			if (LegsBalance.IsStanding) {
@@ -211,7 +211,7 @@ using UnityEngine.UI;
 						rightSpring.minDistance = 4;
 						rightSpring.maxDistance = 4;
 						Vector3 reduceLeftX = rightFoot.GetComponent<ConstantForce>().force;
-						reduceLeftX.z = Strength * 20;
+						reduceLeftX.z = Strength * 15;
 						rightFoot.GetComponent<ConstantForce>().force = reduceLeftX;
 					}
 					stepCount++;
@@ -252,9 +252,7 @@ using UnityEngine.UI;
                 motor1Up.force = forceUp2;
                 if (Primary2_upHing != null)
                     Primary2_upHing.motor = motor1Up;
-                // The second hand is aimed along the first hand's direction, so both punches
-                // travel parallel.
-                Primary2.AddForce((OpponentChest.transform.position - Primary.transform.position).normalized * 200);
+                Primary2.AddForce((OpponentChest.transform.position - Primary2.transform.position).normalized * 200);
                 // Recoil on the chest, half the size of each hand push.
                 Chest.AddForce(-(OpponentChest.transform.position - Primary.transform.position).normalized * 100);
 

@@ -102,8 +102,7 @@ public class MoveRigidbody : MonoBehaviour
 			{
 				if(Current.isKinematic != true)
 				{
-					// The mouse path uses a fixed gain of 5 instead of Strength.
-					Current.velocity = (transform.position + Camera.main.ScreenPointToRay(Input.mousePosition).direction * Distance - Current.transform.position) * 5f;
+					Current.velocity = (transform.position + Camera.main.ScreenPointToRay(Input.mousePosition).direction * Distance - Current.transform.position) * Strength;
 				}
 			}
 			

@@ -45,11 +45,9 @@ public class OrbitCameraZoom : MonoBehaviour
 				// this positive and zooms out.
 				DeltaDistance = DistanceBuffer - Vector3.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
 				
-				if(Input.GetTouch(1).phase == TouchPhase.Moved && Zoom + DeltaDistance * (.0025f * Zoom) > MinZoom && Zoom -
-					Input.GetAxis("ScrollWheel") * (.01f * Zoom) < MaxZoom)
+				if(Input.GetTouch(1).phase == TouchPhase.Moved && Zoom + DeltaDistance * (.0025f * Zoom) > MinZoom && Zoom + DeltaDistance * (.0025f * Zoom) < MaxZoom)
 				{
-					// The step scales with Zoom, so zooming feels the same near and far; the limit
-					// check above tests the scroll axis, not the pinch.
+					// The step scales with Zoom, so zooming feels the same near and far.
 					Zoom += (DeltaDistance) * (.0025f * Zoom);
 				}
 			}

@@ -31,8 +31,7 @@ public class PlayerStability : MonoBehaviour {
 		float CurrentX = transform.position.x;
 		error = startX - CurrentX;
 		proportional = presentCoefficient * error;
-		// This is previous minus current error, so it has the opposite sign of the error's change.
-		Derivative = pastCoefficient * (perviousError - error);
+		Derivative = pastCoefficient * (error - perviousError);
 		perviousError = error;
 		// Initilization does not reset sum. The integral term keeps growing from every step since
 		// this object started.

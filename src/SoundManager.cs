@@ -96,11 +96,7 @@ public class SoundManager : MonoBehaviour
         if (isSound)
         {
             AudioSource soundSource = AddAudio(AudioFiles[index]);
-			// Only a false value is written. Passing true keeps whatever loop setting the shared
-			// source already has.
-			if (!loop) {
-				soundSource.loop = loop;
-			}
+			soundSource.loop = loop;
             soundSource.volume = vol;
             soundSource.pitch = pitch;
             soundSource.Play();

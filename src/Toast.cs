@@ -20,8 +20,7 @@ public class Toast : MonoBehaviour {
     {
         toast_Text.text = message;
         _canvasGroup.alpha = 1;
-        // Each Show schedules its own Hide, and earlier pending Hides are not cancelled. A quick
-        // second message can be hidden by the first timer.
+        CancelInvoke();
         Invoke("Hide", hideDelay);
     }
     void Hide()

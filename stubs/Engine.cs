@@ -156,6 +156,7 @@ namespace UnityEngine
 			Screen.fullScreen = true;
 			SystemInfo.deviceType = DeviceType.Desktop;
 			Application.Reset();
+			PlayerPrefs.Reset();
 			RenderSettings.skybox = null;
 			UnityEngine.Advertisements.Advertisement.Reset();
 			GameAnalyticsSDK.GameAnalytics.events.Clear();
@@ -267,6 +268,9 @@ namespace UnityEngine
 		static string loadedFrom;
 
 		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+
+		// A restart forgets what was held in memory; the file is read again.
+		internal static void Reset() { values = null; }
 
 		static Dictionary<string, object> Values
 		{

@@ -84,6 +84,7 @@ public class BodyCameraTests : GameTest
 			ground.mySpring = foot.AddComponent<SpringJoint>();
 			foot.AddComponent<Rigidbody>();
 			foot.AddComponent<PlayerStability>().presentCoefficient = 2;
+			foot.GetComponent<PlayerStability>().pastCoefficient = 1;
 			Scenes.Obj("Floor").tag = "Ground";
 			var sphere = Scenes.Obj("Sphere");
 			sphere.transform.position = new Vector3(0, 0, 10);
@@ -112,19 +113,13 @@ public class BodyCameraTests : GameTest
 
 		ground.transform.position = new Vector3(1, 0, 0);
 		Engine.Frame();
-		Assert.Equal(-2, Find<PlayerStability>("Foot").force, 3);
+		Assert.Equal(-3, Find<PlayerStability>("Foot").force, 3);
 		Assert.True(Find<Rigidbody>("Foot").addedTorque.x < 0);
 		Assert.Equal(Quaternion.identity.eulerAngles, GameObject.Find("Head").transform.eulerAngles);
 		GameObject.Find("Head").transform.position = new Vector3(10, 0, 10);
 		Engine.Frame();
 		Assert.Equal(270, GameObject.Find("Head").transform.eulerAngles.y, 3);
 		Assert.Equal(new Vector3(2, 3, 1), GameObject.Find("Badge").transform.localPosition);
-
-		var steps = GameObject.Find("Foot").AddComponent<moveTowards>();
-		steps.rbLeft = steps.rbRight = Find<Rigidbody>("Foot");
-		steps.PunchedBackWard();
-		steps.PunchedForward();
-		Engine.Frame();
 	}
 
 	static void FollowableBall()
@@ -260,6 +255,11 @@ public class BodyCameraTests : GameTest
 		Engine.Frame();
 		Assert.True(zoom.Zoom > before);
 		Assert.Equal(before, zoom.CameraTransform.GetComponent<Camera>().fov, 3);
+		float top = zoom.Zoom;
+		zoom.MaxZoom = top + 0.01f;
+		Input.touches = new[] { new Touch(), new Touch { position = new Vector2(60, 0), phase = TouchPhase.Moved } };
+		Engine.Frame();
+		Assert.Equal(top, zoom.Zoom);
 	}
 
 	[Fact]
@@ -309,6 +309,7 @@ public class BodyCameraTests : GameTest
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
 			camera.AddComponent<MoveRigidbody>().RaycastMask = -1;
+			camera.GetComponent<MoveRigidbody>().Strength = 7;
 			var body = Scenes.Obj("Body");
 			body.AddComponent<BoxCollider>();
 			body.AddComponent<Rigidbody>().isKinematic = true;
@@ -336,9 +337,9 @@ public class BodyCameraTests : GameTest
 		Input.SetKey("mouse 0", true);
 		Engine.Frame();
 		Assert.False(body.isKinematic);
-		Input.mousePosition = new Vector3(1280, 360, 0);
+		body.transform.position = new Vector3(1, 0, 5);
 		Engine.Frame();
-		Assert.True(body.velocity.x > 0);
+		Assert.Equal(new Vector3(-7, 0, 0), body.velocity);
 		Input.SetKey("mouse 0", false);
 		Engine.Frame();
 		body.velocity = Vector3.zero;

@@ -68,6 +68,7 @@ public class MatchTests : GameTest
 		Engine.Run(0.2f);
 		Assert.Equal(4, c.rightSpring.maxDistance);
 		Assert.Equal(0, c.leftSpring.maxDistance);
+		Assert.Equal(750, c.rightFoot.GetComponent<ConstantForce>().force.z);
 		Input.SetKey(KeyCode.D, false);
 		Engine.Frame();
 		Assert.Equal(0, c.rightFoot.GetComponent<ConstantForce>().force.z);
@@ -90,6 +91,8 @@ public class MatchTests : GameTest
 		Engine.Frame();
 		Assert.Equal(300, hinge.motor.targetVelocity);
 		Assert.Equal(0.08f, c.ActionLimiter, 4);
+		Assert.True(c.Primary.addedForce.x > 0);
+		Assert.Equal(-c.Primary.addedForce.x, c.Primary2.addedForce.x, 3);
 		Engine.Run(0.3f);
 		Assert.Equal(-500, hinge.motor.targetVelocity);
 		Input.SetKey(KeyCode.F, false);
@@ -142,13 +145,14 @@ public class MatchTests : GameTest
 		Assert.Equal(new Vector3(0, 7, 0), legs.Forced[0].force);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, chest.constraints);
 
-		legs.Manager = manager;
 		legs.IsHolding = false;
 		Engine.Frame();
 		Assert.False(legs.gameObject.activeSelf);
 		Assert.False(legs.Control.enabled);
 		Assert.Equal(0, legs.Health.Health);
 		Assert.True(legs.Springed[0] == null);
+		Engine.Run(1.1f);
+		Assert.Equal("Blue Scored", manager.WinText.text);
 	}
 
 	[Fact]
@@ -306,9 +310,13 @@ public class MatchTests : GameTest
 		var ai = Fighter("Right", 4).GetComponent<AI>();
 		Engine.Frame();
 		Assert.True(Controls("Right").Chest.addedForce.z < 0);
-		Fighter("Right", 3).position = Fighter("Left", 3).position + new Vector3(0, 0, 1);
+		Vector3 near = Fighter("Left", 3).position + new Vector3(0, 0, 1) - Fighter("Right", 3).position;
+		Fighter("Right", 3).position += near;
 		Engine.Run(0.3f);
 		Assert.Equal(1.5f, ai.HitCycle, 3);
+		Assert.Equal(0, Controls("Right").ActionLimiter);
+		Fighter("Right", 2).position += near;
+		Engine.Run(0.04f);
 		Assert.True(Controls("Right").ActionLimiter > 0);
 		Engine.Run(0.8f);
 		Assert.True(ai.HitCycle < 1);

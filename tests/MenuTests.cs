@@ -261,7 +261,10 @@ public class MenuTests : GameTest
 		Assert.Equal(1, group.alpha);
 		Engine.Run(0.9f);
 		Assert.Equal(1, group.alpha);
+		Toast.current.Show("Again", 1f);
 		Engine.Run(0.2f);
+		Assert.Equal(1, group.alpha);
+		Engine.Run(0.9f);
 		Assert.Equal(0, group.alpha);
 	}
 
@@ -314,7 +317,9 @@ public class MenuTests : GameTest
 		MostUsedMethod.Instance.shareMethod("http://link", "Hi", false);
 		string log = Log(() => Engine.Run(0.4f));
 		Assert.DoesNotContain("EXTRA_STREAM", log);
-		Assert.Contains("Hi\nhttp://link", log);
+		Assert.Contains("setType(text/plain)", log);
+		Assert.DoesNotContain("image/jpeg", log);
+		Assert.Contains("putExtra(null, Hi\nhttp://link)", log);
 		Assert.Contains("startActivity", log);
 	}
 
@@ -329,10 +334,11 @@ public class MenuTests : GameTest
 		Assert.Same(clips[3], sources[0].clip);
 		Assert.True(sources[0].loop && sources[0].isPlaying);
 		Assert.Equal(0.2f, sources[0].volume);
-		SoundManager.current.Play(2, 0.5f, 1.2f);
+		SoundManager.current.Play(2, 0.5f, 1.2f, true);
 		var effects = SoundManager.current.GetComponents<AudioSource>()[1];
 		Assert.Same(clips[2], effects.clip);
 		Assert.Equal(1.2f, effects.pitch);
+		Assert.True(effects.loop);
 		Assert.True(effects.isPlaying);
 
 		SoundManager.current.isSound = false;

@@ -294,6 +294,9 @@ public class ToolTests : GameTest
 		GameObject.Find("Clear").SendMessage("OnMouseDown");
 		Assert.Equal(0, PlayerPrefs.GetInt("Player1Deaths"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Player2Deaths"));
+		PlayerPrefs.SetInt("Player1Deaths", 1);
+		GameObject.Find("Clear").SendMessage("OnMouseDown");
+		Assert.Equal(0, PlayerPrefs.GetInt("Player1Deaths"));
 		Scenes.Obj("Next").AddComponent<LoadLevelImmediately>().Level = "PreHome";
 		Engine.Frame();
 		Assert.Equal("PreHome", Application.loadedLevelName);
