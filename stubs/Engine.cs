@@ -265,7 +265,6 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> values;
-		static string loadedFrom;
 
 		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
@@ -276,9 +275,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (values != null && loadedFrom == FilePath) return values;
+				if (values != null) return values;
 				values = new Dictionary<string, object>();
-				loadedFrom = FilePath;
 				if (File.Exists(FilePath))
 					foreach (string line in File.ReadAllLines(FilePath))
 					{
