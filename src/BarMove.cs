@@ -24,11 +24,9 @@ using UnityEngine;
 			if (Move) {
 				DeltaMousePosition = (Input.mousePosition.x - MousePositionBuffer);
 				
-				// The bounds check uses the raw Sensitivity, while the applied step is scaled by
-				// 450/Screen.width. On a 900-pixel screen the applied step is half the size that
-				// was checked.
-				if (transform.localScale.x + DeltaMousePosition * Sensitivity < MaxScale) {
-					if (transform.localScale.x + DeltaMousePosition * Sensitivity > 0) {
+				// The step is scaled by 450/Screen.width, and the bounds are checked with that step.
+				if (transform.localScale.x + DeltaMousePosition * (Sensitivity * 450f / Screen.width) < MaxScale) {
+					if (transform.localScale.x + DeltaMousePosition * (Sensitivity * 450f / Screen.width) > 0) {
 						var temp = transform.localScale;
 						temp.x = transform.localScale.x + DeltaMousePosition * (Sensitivity * 450f / Screen.width);
 						transform.localScale = temp;

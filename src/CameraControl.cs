@@ -11,7 +11,7 @@ public class CameraControl : MonoBehaviour {
 	public bool DoSyncPosition;
 	public Vector3 velocity = Vector3.zero;
 	public bool Smart;
-	public float TargetVelocity;
+	public float TargetVelocity = 1;
 	public float TargetVelocityCalculator = 0;
 	public Vector3 TargetBuff1, TargetBuff2;
 	public LayerMask CameraDebugRaycastMask;
@@ -79,8 +79,8 @@ public class CameraControl : MonoBehaviour {
 
 		if (DoSyncPosition) {
 			// Smoothing time is 5/Speed/TargetVelocity, so a faster target is followed more
-			// tightly. If Smart is off, TargetVelocity stays at its stored value, and 0 divides by
-			// zero. Speed must be nonzero.
+			// tightly. If Smart is off, TargetVelocity stays at its stored value, 1 unless set.
+			// Speed must be nonzero.
 			transform.position = Vector3.SmoothDamp(transform.position, Target.position, ref velocity, 5f / Speed / TargetVelocity);
 		}
 

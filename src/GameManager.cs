@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour
 		wins [1].text = "Wins " + score [1] + "";
 	}
 
-	void FixedUpdate(){
+	void Update(){
 
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if (!GameOverPanel.activeInHierarchy) {

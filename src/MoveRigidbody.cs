@@ -50,14 +50,14 @@ public class MoveRigidbody : MonoBehaviour
 						{
 							Hit.rigidbody.isKinematic = false;
 							// Grabbed bodies are stored at their touch index, so dragging touch i
-							// moves Currents[i]; removing one entry shifts the later touches onto
-							// the wrong bodies.
+							// moves Currents[i]; earlier touches that grabbed nothing hold null.
+							while(Currents.Count < TouchArray) Currents.Add(null);
 							Currents.Insert(TouchArray, Hit.rigidbody);
 							Distance = Vector3.Distance(transform.position, Hit.transform.position);
 						}
 					}
 					
-					if(Currents.Count > TouchArray)
+					if(Currents.Count > TouchArray && Currents[TouchArray] != null)
 					{
 						// Velocity pulls the body toward the point along the touch ray at its grab
 						// distance; a gap of 0.4 units with Strength 5 gives speed 2.
@@ -68,7 +68,7 @@ public class MoveRigidbody : MonoBehaviour
 					{
 						if(Currents.Count > TouchArray)
 						{
-							Currents.Remove(Currents[TouchArray]);
+							Currents.RemoveAt(TouchArray);
 						}
 					}
 				}

@@ -28,7 +28,7 @@ public class OrbitCameraZoom : MonoBehaviour
 		if(Physics.Raycast(CameraTransform.position + (-(CameraTransform.position - transform.position)), (CameraTransform.position - transform.position), out Hit,
 			Zoom * 2f, RayMask))
 		{
-			CurrentZoom = Hit.distance - .3f;
+			CurrentZoom = Mathf.Min(Hit.distance - .3f, Zoom);
 			Debug.DrawLine(transform.position, Hit.point);
 		}
 		

@@ -11,7 +11,7 @@ public class TouchCameraControl : MonoBehaviour
 	public bool DoSyncPosition;
 	public Vector3 velocity = Vector3.zero;
 	public bool Smart;
-	public float TargetVelocity;
+	public float TargetVelocity = 1;
 	public float TargetVelocityCalculator;
 	public Vector3 TargetBuff1;
 	public Vector3 TargetBuff2;

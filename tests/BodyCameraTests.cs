@@ -187,6 +187,8 @@ public class BodyCameraTests : GameTest
 			var control = rig.AddComponent<TouchCameraControl>();
 			control.MainCamera = Scenes.Obj("Camera", rig.transform).AddComponent<Camera>();
 			control.Target = control.DefaultTarget = Scenes.Obj("Default").transform;
+			control.Speed = 10;
+			control.DoSyncPosition = true;
 			FollowableBall();
 		});
 		var control = Find<TouchCameraControl>("Rig");
@@ -199,6 +201,7 @@ public class BodyCameraTests : GameTest
 		Engine.Frame();
 		Assert.Equal(10, control.transform.eulerAngles.x, 2);
 		Assert.Equal(2, control.transform.eulerAngles.y, 2);
+		Assert.True(control.transform.position.z > 0.01f);
 		Input.touches = new[] { new Touch(), new Touch(), new Touch() };
 		Engine.Frame();
 		Assert.Equal("Default", control.Target.name);
@@ -245,6 +248,9 @@ public class BodyCameraTests : GameTest
 		wall.transform.position = new Vector3(0, 0, -1.05f);
 		Engine.Frame();
 		Assert.Equal(-0.7f, zoom.CameraTransform.localPosition.z, 3);
+		wall.transform.position = new Vector3(0, 0, -4);
+		Engine.Frame();
+		Assert.Equal(-zoom.Zoom, zoom.CameraTransform.localPosition.z, 3);
 		zoom.FOVZoom = true;
 		Object.Destroy(wall);
 		zoom.IsHandheld = true;
@@ -345,5 +351,14 @@ public class BodyCameraTests : GameTest
 		body.velocity = Vector3.zero;
 		Engine.Frame();
 		Assert.Equal(Vector3.zero, body.velocity);
+
+		Find<MoveRigidbody>("Camera").IsHandheld = true;
+		body.transform.position = new Vector3(0, 0, 5);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Began }, new Touch { position = new Vector2(640, 360), phase = TouchPhase.Began } };
+		Engine.Frame();
+		body.transform.position = new Vector3(1, 0, 5);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved }, new Touch { position = new Vector2(640, 360), phase = TouchPhase.Moved } };
+		Engine.Frame();
+		Assert.Equal(new Vector3(-7, 0, 0), body.velocity);
 	}
 }
