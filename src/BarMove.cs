@@ -25,10 +25,11 @@ using UnityEngine;
 				DeltaMousePosition = (Input.mousePosition.x - MousePositionBuffer);
 				
 				// The step is scaled by 450/Screen.width, and the bounds are checked with that step.
-				if (transform.localScale.x + DeltaMousePosition * (Sensitivity * 450f / Screen.width) < MaxScale) {
-					if (transform.localScale.x + DeltaMousePosition * (Sensitivity * 450f / Screen.width) > 0) {
+				float step = DeltaMousePosition * (Sensitivity * 450f / Screen.width);
+				if (transform.localScale.x + step < MaxScale) {
+					if (transform.localScale.x + step > 0) {
 						var temp = transform.localScale;
-						temp.x = transform.localScale.x + DeltaMousePosition * (Sensitivity * 450f / Screen.width);
+						temp.x = transform.localScale.x + step;
 						transform.localScale = temp;
 
 						var tempt = transform.localPosition;
