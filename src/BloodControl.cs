@@ -9,7 +9,7 @@ public class BloodControl : MonoBehaviour {
 	public HingeJoint joint;
 
 	public void FixedUpdate() {
-		((ParticleAnimator)BloodSource.GetComponent(typeof(ParticleAnimator))).force = Physics.gravity;
+		BloodSource.GetComponent<ParticleAnimator>().force = Physics.gravity;
 
 		// Assumes a 0.02 s fixed step, so the emission check runs about once a second.
 		PeriodCounter += 0.02f;

@@ -92,7 +92,7 @@ public class CameraLook : MonoBehaviour
         {
             // Delta is measured every frame even without the key, so pressing the key does not
             // cause a jump from stale motion.
-            this.DeltaMousePosition = (Vector2)(Input.mousePosition - (Vector3)this.MousePositionBuffer);
+            this.DeltaMousePosition = Input.mousePosition - (Vector3)this.MousePositionBuffer;
             if (Input.GetKey(this.Key))
             {
                 if (this.FOVDepends)

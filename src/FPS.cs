@@ -35,9 +35,9 @@ public class FPS : MonoBehaviour
         // gives the average.
         this.accum += Time.timeScale / Time.deltaTime;
         this.frames++;
-        if ((double)this.timeleft <= 0.0)
+        if (this.timeleft <= 0f)
         {
-            base.GetComponent<Text>().text = (this.accum / (float)this.frames).ToString("000 FPS");
+            base.GetComponent<Text>().text = (this.accum / this.frames).ToString("000 FPS");
             this.timeleft = this.updateInterval;
             this.accum = 0f;
             this.frames = 0;

@@ -32,8 +32,8 @@ public class GUITExtureDrag : MonoBehaviour
         this.TempDrag = true;
         // Keeps the offset between object and cursor so the object does not snap to the cursor
         // when grabbed.
-        this.Difference.x = base.GetComponent<GUITexture>().transform.position.x - Input.mousePosition.x / (float)Screen.width;
-        this.Difference.y = base.GetComponent<GUITexture>().transform.position.y - Input.mousePosition.y / (float)Screen.height;
+        this.Difference.x = base.GetComponent<GUITexture>().transform.position.x - Input.mousePosition.x / Screen.width;
+        this.Difference.y = base.GetComponent<GUITexture>().transform.position.y - Input.mousePosition.y / Screen.height;
     }
 
     public void OnMouseUp()
@@ -48,14 +48,14 @@ public class GUITExtureDrag : MonoBehaviour
         {
             if (this.SyncX)
             {
-                float num = Input.mousePosition.x / (float)Screen.width + this.Difference.x;
+                float num = Input.mousePosition.x / Screen.width + this.Difference.x;
                 Vector3 position = base.transform.position;
                 position.x = num;
                 base.transform.position = position;
             }
             if (this.SyncY)
             {
-                float num4 = Input.mousePosition.y / (float)Screen.height + this.Difference.y;
+                float num4 = Input.mousePosition.y / Screen.height + this.Difference.y;
                 Vector3 position3 = base.transform.position;
                 position3.y = num4;
                 base.transform.position = position3;
@@ -63,7 +63,7 @@ public class GUITExtureDrag : MonoBehaviour
         }
         // Leaving the bounds pauses the drag without ending it; coming back resumes it while the
         // button is still down.
-        if (Input.mousePosition.x / (float)Screen.width < this.MinX || Input.mousePosition.x / (float)Screen.width > this.MaxX || Input.mousePosition.y / (float)Screen.height < this.MinY || Input.mousePosition.y / (float)Screen.height > this.MaxY)
+        if (Input.mousePosition.x / Screen.width < this.MinX || Input.mousePosition.x / Screen.width > this.MaxX || Input.mousePosition.y / Screen.height < this.MinY || Input.mousePosition.y / Screen.height > this.MaxY)
         {
             this.TempDrag = false;
             return;

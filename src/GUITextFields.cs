@@ -27,7 +27,7 @@ public class GUITextFields : MonoBehaviour
             }
             if (this.TextType == TextTypeEnum.Text_Mesh)
             {
-                ((TextMesh)base.gameObject.GetComponent(typeof(TextMesh))).text = ((TextMesh)base.gameObject.GetComponent(typeof(TextMesh))).text + this.Strings[this.StringCounter] + "\n";
+                base.GetComponent<TextMesh>().text = base.GetComponent<TextMesh>().text + this.Strings[this.StringCounter] + "\n";
             }
         }
     }

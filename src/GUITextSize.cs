@@ -15,14 +15,14 @@ public class GUITextSize : MonoBehaviour
     {
         // Works out to Size² × height / 10000: Size 10 at a height of 1000 gives 10. A Size of 0
         // divides by zero.
-        base.GetComponent<GUIText>().fontSize = (int)(this.Size * ((float)Screen.height / (10000f / this.Size)));
+        base.GetComponent<GUIText>().fontSize = (int)(this.Size * (Screen.height / (10000f / this.Size)));
     }
 
     public void Update()
     {
         if (this.Dynamic)
         {
-            base.GetComponent<GUIText>().fontSize = (int)(this.Size * ((float)Screen.height / (10000f / this.Size)));
+            base.GetComponent<GUIText>().fontSize = (int)(this.Size * (Screen.height / (10000f / this.Size)));
         }
     }
 }

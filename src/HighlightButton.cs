@@ -25,13 +25,13 @@ public class HighlightButton : MonoBehaviour
 			// The original colour is captured on hover, so OnMouseUp and OnMouseExit restore
 			// whatever colour was present before the highlight.
 			StartingCol = GetComponent<GUITexture>().color;
-			GetComponent<GUITexture>().color = (Color)HighlightCol;
+			GetComponent<GUITexture>().color = HighlightCol;
 		}
 		
 		if(ButtonType == ButtonTypeEnum.InGameButton)
 		{
 			StartingCol = GetComponent<Renderer>().material.color;
-			GetComponent<Renderer>().material.color = (Color)HighlightCol;
+			GetComponent<Renderer>().material.color = HighlightCol;
 		}
 	}
 	
@@ -39,12 +39,12 @@ public class HighlightButton : MonoBehaviour
 	{
 		if(ButtonType == ButtonTypeEnum.GUIButton)
 		{
-			GetComponent<GUITexture>().color = (Color)StartingCol;
+			GetComponent<GUITexture>().color = StartingCol;
 		}
 		
 		if(ButtonType == ButtonTypeEnum.InGameButton)
 		{
-			GetComponent<Renderer>().material.color = (Color)StartingCol;
+			GetComponent<Renderer>().material.color = StartingCol;
 		}
 	}
 	
@@ -56,12 +56,12 @@ public class HighlightButton : MonoBehaviour
 		
 		if(ButtonType == ButtonTypeEnum.GUIButton)
 		{
-			GetComponent<GUITexture>().color = (Color)PushCol;
+			GetComponent<GUITexture>().color = PushCol;
 		}
 		
 		if(ButtonType == ButtonTypeEnum.InGameButton)
 		{
-			GetComponent<Renderer>().material.color = (Color)PushCol;
+			GetComponent<Renderer>().material.color = PushCol;
 		}
 	}
 	
@@ -69,12 +69,12 @@ public class HighlightButton : MonoBehaviour
 	{
 		if(ButtonType == ButtonTypeEnum.GUIButton)
 		{
-			GetComponent<GUITexture>().color = (Color)StartingCol;
+			GetComponent<GUITexture>().color = StartingCol;
 		}
 		
 		if(ButtonType == ButtonTypeEnum.InGameButton)
 		{
-			GetComponent<Renderer>().material.color = (Color)StartingCol;
+			GetComponent<Renderer>().material.color = StartingCol;
 		}
 	}
 }

@@ -39,12 +39,12 @@ public class HighlightButtonHandheld : MonoBehaviour
 		
 		if(ButtonType == ButtonTypeEnum.GUIButton)
 		{
-			GetComponent<GUITexture>().color = (Color)PushCol;
+			GetComponent<GUITexture>().color = PushCol;
 		}
 		
 		if(ButtonType == ButtonTypeEnum.InGameButton)
 		{
-			GetComponent<Renderer>().material.color = (Color)PushCol;
+			GetComponent<Renderer>().material.color = PushCol;
 		}
 	}
 	
@@ -52,12 +52,12 @@ public class HighlightButtonHandheld : MonoBehaviour
 	{
 		if(ButtonType == ButtonTypeEnum.GUIButton)
 		{
-			GetComponent<GUITexture>().color = (Color)StartingCol;
+			GetComponent<GUITexture>().color = StartingCol;
 		}
 		
 		if(ButtonType == ButtonTypeEnum.InGameButton)
 		{
-			GetComponent<Renderer>().material.color = (Color)StartingCol;
+			GetComponent<Renderer>().material.color = StartingCol;
 		}
 	}
 }

@@ -17,13 +17,13 @@ public class HighlightText : MonoBehaviour
 			// GUIText colour lives on its material, so it is saved and restored through the
 			// material.
 			StartingCol = GetComponent<GUIText>().material.color;
-			GetComponent<GUIText>().material.color = (Color)HighlightCol;
+			GetComponent<GUIText>().material.color = HighlightCol;
 		}
 		
 		if(TextType == TextTypeEnum.Text_Mesh)
 		{
 			StartingCol = GetComponent<Renderer>().material.color;
-			GetComponent<Renderer>().material.color = (Color)HighlightCol;
+			GetComponent<Renderer>().material.color = HighlightCol;
 		}
 	}
 	
@@ -31,12 +31,12 @@ public class HighlightText : MonoBehaviour
 	{
 		if(TextType == TextTypeEnum.GUIText)
 		{
-			GetComponent<GUIText>().material.color = (Color)StartingCol;
+			GetComponent<GUIText>().material.color = StartingCol;
 		}
 		
 		if(TextType == TextTypeEnum.Text_Mesh)
 		{
-			GetComponent<Renderer>().material.color = (Color)StartingCol;
+			GetComponent<Renderer>().material.color = StartingCol;
 		}
 	}
 	
@@ -48,12 +48,12 @@ public class HighlightText : MonoBehaviour
 		
 		if(TextType == TextTypeEnum.GUIText)
 		{
-			GetComponent<GUIText>().material.color = (Color)PushCol;
+			GetComponent<GUIText>().material.color = PushCol;
 		}
 		
 		if(TextType == TextTypeEnum.Text_Mesh)
 		{
-			GetComponent<Renderer>().material.color = (Color)PushCol;
+			GetComponent<Renderer>().material.color = PushCol;
 		}
 	}
 	
@@ -61,12 +61,12 @@ public class HighlightText : MonoBehaviour
 	{
 		if(TextType == TextTypeEnum.GUIText)
 		{
-			GetComponent<GUIText>().material.color = (Color)StartingCol;
+			GetComponent<GUIText>().material.color = StartingCol;
 		}
 		
 		if(TextType == TextTypeEnum.Text_Mesh)
 		{
-			GetComponent<Renderer>().material.color = (Color)StartingCol;
+			GetComponent<Renderer>().material.color = StartingCol;
 		}
 	}
 }

@@ -43,7 +43,7 @@ public class MoveRigidbody : MonoBehaviour
 				// again at touch zero.
 				for(; TouchArray < Input.touches.Length; ++TouchArray)
 				{
-					if(Physics.Raycast(Camera.main.transform.position, Camera.main.ScreenPointToRay((Vector3)Input.GetTouch(TouchArray).position).direction, out Hit,
+					if(Physics.Raycast(Camera.main.transform.position, Camera.main.ScreenPointToRay(Input.GetTouch(TouchArray).position).direction, out Hit,
 						float.PositiveInfinity, RaycastMask))
 					{
 						if(Input.GetTouch(TouchArray).phase == TouchPhase.Began && Hit.rigidbody != null)
@@ -61,7 +61,7 @@ public class MoveRigidbody : MonoBehaviour
 					{
 						// Velocity pulls the body toward the point along the touch ray at its grab
 						// distance; a gap of 0.4 units with Strength 5 gives speed 2.
-						Currents[TouchArray].velocity = (transform.position + Camera.main.ScreenPointToRay((Vector3)Input.GetTouch(TouchArray).position).direction * Distance - Currents[TouchArray].transform.position) * Strength;
+						Currents[TouchArray].velocity = (transform.position + Camera.main.ScreenPointToRay(Input.GetTouch(TouchArray).position).direction * Distance - Currents[TouchArray].transform.position) * Strength;
 					}
 					
 					if(Input.GetTouch(TouchArray).phase == TouchPhase.Ended || Input.GetTouch(TouchArray).phase == TouchPhase.Canceled)

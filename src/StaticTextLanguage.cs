@@ -42,7 +42,7 @@ public class StaticTextLanguage : MonoBehaviour
 			
 			if(Type == TextTypeEnum.Text_Mesh)
 			{
-				((TextMesh)GetComponent(typeof(TextMesh))).text = Russian;
+				GetComponent<TextMesh>().text = Russian;
 				
 			}
 		}
@@ -56,7 +56,7 @@ public class StaticTextLanguage : MonoBehaviour
 			
 			if(Type == TextTypeEnum.Text_Mesh)
 			{
-				((TextMesh)GetComponent(typeof(TextMesh))).text = English;
+				GetComponent<TextMesh>().text = English;
 				
 			}
 		}

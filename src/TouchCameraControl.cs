@@ -62,7 +62,7 @@ public class TouchCameraControl : MonoBehaviour
 		RaycastHit hit;
 		// Casts from the pivot toward the camera, up to 5 units, so walls between them pull the
 		// camera in.
-		if(Physics.Raycast(transform.position,(MainCamera.transform.position-transform.position)/ Vector3.Distance(MainCamera.transform.position,transform.position),out hit ,5,(int)CameraDebugRaycastMask))
+		if(Physics.Raycast(transform.position,(MainCamera.transform.position-transform.position)/ Vector3.Distance(MainCamera.transform.position,transform.position),out hit ,5,CameraDebugRaycastMask))
 		{
 			// Stops 0.2 short of the hit so the camera stays clear of the surface.
 			float hitDistance = hit.distance - 0.2f;

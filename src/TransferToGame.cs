@@ -17,7 +17,7 @@ public class TransferToGame : MonoBehaviour
 	{
 		if(Transfer)
 		{
-			((MenuSmoothCamera)MainCamera.GetComponent(typeof(MenuSmoothCamera))).enabled=false;
+			MainCamera.GetComponent<MenuSmoothCamera>().enabled=false;
 			// Zooms toward a field of view of 20 while flying to the game view.
 			MainCamera.fieldOfView = Mathf.SmoothDamp(MainCamera.fieldOfView, 20 ,ref mathfvelocity, SmoothTime);
 			MainCamera.transform.position =Vector3.SmoothDamp(MainCamera.transform.position,CamTransform.position, ref vectorvelocity,SmoothTime);
