@@ -98,12 +98,10 @@ public class Balance : MonoBehaviour {
 			if (IsStanding) {
 				//Vertically Lock the player so he/she can stand
 				if (Chest.position.z-transform.position.z>0.6f || Chest.position.z-transform.position.z<-0.6f || Chest.position.y-transform.position.y<-0.4f) {
-					float h = 0;
-					Controller.relativeTorque=new Vector3 (h, Controller.relativeTorque.y, Controller.relativeTorque.z);
+					Controller.relativeTorque=new Vector3 (0, Controller.relativeTorque.y, Controller.relativeTorque.z);
 				}
 				//give torque to axis signed by the direction between the chest and transform
-				float h2 = (Chest.position.z - transform.position.z) * Sensitivity;
-				Controller.relativeTorque=new Vector3 (h2, Controller.relativeTorque.y, Controller.relativeTorque.z);
+				Controller.relativeTorque=new Vector3 ((Chest.position.z - transform.position.z) * Sensitivity, Controller.relativeTorque.y, Controller.relativeTorque.z);
 				//If the player is flying, unfix all forces and joints
 				if(IsFlying){
 					// Restores by taking entries from the front of Forces, Fixes and FixedRots.
@@ -140,8 +138,7 @@ public class Balance : MonoBehaviour {
 			} else {
 				//If the player is not standing
 				//Try to lock Vertically
-				float h = -Controller.GetComponent<Rigidbody>().angularVelocity.x;
-				Controller.relativeTorque=new Vector3 (h, Controller.relativeTorque.y, Controller.relativeTorque.z);
+				Controller.relativeTorque=new Vector3 (-Controller.GetComponent<Rigidbody>().angularVelocity.x, Controller.relativeTorque.y, Controller.relativeTorque.z);
 				//Draw Lines for mainly debugging purposes
 				Debug.DrawLine (Chest.position + Chest.TransformDirection (Vector3.back), Chest.position + Chest.TransformDirection (Vector3.forward), Color.yellow);
 				Debug.DrawLine (Chest.position + Vector3.back, Chest.position + Vector3.forward, Color.yellow);
@@ -177,7 +174,7 @@ public class Balance : MonoBehaviour {
 				// are zeroed, constraints freed, and joints and springs destroyed.
 				while (Counter < Forced.Length || Counter < Fixed.Length || Counter < Jointed.Length || Counter<Springed.Length) {//unfix the left ones
 					if(Forced.Length>Counter){
-                        Forced[Counter].force = Vector3.zero;;
+                        Forced[Counter].force = Vector3.zero;
 					}
 					if(Jointed.Length>Counter){
 						Destroy (Jointed[Counter]);

@@ -14,12 +14,10 @@ public class BloodFade : MonoBehaviour {
 		var color = GetComponent<Renderer>().material.GetColor("_EmisColor");
 		color.r = ColorBright;
 		GetComponent<Renderer>().material.SetColor("_EmisColor", color);
-		var temp = transform.localScale;
-		temp.x = ColorBright / 7;
-		transform.localScale = temp;
-		var tempt = transform.localScale;
-		tempt.z = ColorBright / 7;
-		transform.localScale = tempt;
+		var scale = transform.localScale;
+		scale.x = ColorBright / 7;
+		scale.z = ColorBright / 7;
+		transform.localScale = scale;
 	}
 
 	public void FixedUpdate() {
@@ -27,12 +25,10 @@ public class BloodFade : MonoBehaviour {
 		// Alpha falls by 0.0025 per step. From alpha 1 the mark is destroyed after about 380
 		// steps.
 		fade.a = fade.a - 0.0025f;
+		fade.r = fade.r - 0.0015f;
 		GetComponent<Renderer>().material.SetColor("_EmisColor", fade);
-		var dim = GetComponent<Renderer>().material.GetColor("_EmisColor");
-		dim.r = dim.r - 0.0015f;
-		GetComponent<Renderer>().material.SetColor("_EmisColor", dim);
 		if(GetComponent<Renderer>().material.GetColor("_EmisColor").a < 0.05f) {
-			Destroy(gameObject.transform.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }

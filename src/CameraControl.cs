@@ -52,16 +52,14 @@ public class CameraControl : MonoBehaviour {
 		// Casts from the rig toward the camera and pulls the camera in to 0.2 short of any hit
 		// within 5 units; otherwise the camera sits at local z 5.
 		if (Physics.Raycast(transform.position, (MainCamera.transform.position - transform.position) / Vector3.Distance(MainCamera.transform.position, transform.position), out hit, 5f, CameraDebugRaycastMask)) {
-			var temp = hit.distance - 0.2f;
-			var tmp = MainCamera.transform.localPosition;
-			tmp.z = temp;
-			MainCamera.transform.localPosition = tmp;
+			var cameraPosition = MainCamera.transform.localPosition;
+			cameraPosition.z = hit.distance - 0.2f;
+			MainCamera.transform.localPosition = cameraPosition;
 		}
 		else {
-			var temp = 5;
-			var tmp = MainCamera.transform.localPosition;
-			tmp.z = temp;
-			MainCamera.transform.localPosition = tmp;
+			var cameraPosition = MainCamera.transform.localPosition;
+			cameraPosition.z = 5;
+			MainCamera.transform.localPosition = cameraPosition;
 		}
 
 		if (Smart) {

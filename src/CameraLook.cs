@@ -57,34 +57,30 @@ public class CameraLook : MonoBehaviour
                 {
                     // Yaw comes from horizontal drag of the last counted finger, index TouchCount
                     // - 1.
-                    float y = base.transform.localRotation.eulerAngles.y + Input.GetTouch(this.TouchCount - 1).deltaPosition.x * this.HandheldSensitivity * (base.GetComponent<Camera>().fov / this.DefaultFOV);
-                    Quaternion localRotation = base.transform.localRotation;
-                    Vector3 eulerAngles = localRotation.eulerAngles;
-                    eulerAngles.y = y;
-                    localRotation.eulerAngles = eulerAngles;
-                    base.transform.localRotation = localRotation;
+                    Quaternion scaledYaw = base.transform.localRotation;
+                    Vector3 scaledYawAngles = scaledYaw.eulerAngles;
+                    scaledYawAngles.y += Input.GetTouch(this.TouchCount - 1).deltaPosition.x * this.HandheldSensitivity * (base.GetComponent<Camera>().fov / this.DefaultFOV);
+                    scaledYaw.eulerAngles = scaledYawAngles;
+                    base.transform.localRotation = scaledYaw;
                     // Vertical drag is negated so dragging up tilts the view up; pitch is not
                     // clamped and can pass over the top.
-                    float x = base.transform.localRotation.eulerAngles.x + -Input.GetTouch(this.TouchCount - 1).deltaPosition.y * this.HandheldSensitivity * (base.GetComponent<Camera>().fov / this.DefaultFOV);
-                    Quaternion localRotation2 = base.transform.localRotation;
-                    Vector3 eulerAngles2 = localRotation2.eulerAngles;
-                    eulerAngles2.x = x;
-                    localRotation2.eulerAngles = eulerAngles2;
-                    base.transform.localRotation = localRotation2;
+                    Quaternion scaledPitch = base.transform.localRotation;
+                    Vector3 scaledPitchAngles = scaledPitch.eulerAngles;
+                    scaledPitchAngles.x -= Input.GetTouch(this.TouchCount - 1).deltaPosition.y * this.HandheldSensitivity * (base.GetComponent<Camera>().fov / this.DefaultFOV);
+                    scaledPitch.eulerAngles = scaledPitchAngles;
+                    base.transform.localRotation = scaledPitch;
                     return;
                 }
-                float y3 = base.transform.localRotation.eulerAngles.y + Input.GetTouch(this.TouchCount - 1).deltaPosition.x * this.HandheldSensitivity;
-                Quaternion localRotation3 = base.transform.localRotation;
-                Vector3 eulerAngles3 = localRotation3.eulerAngles;
-                eulerAngles3.y = y3;
-                localRotation3.eulerAngles = eulerAngles3;
-                base.transform.localRotation = localRotation3;
-                float x3 = base.transform.localRotation.eulerAngles.x + -Input.GetTouch(this.TouchCount - 1).deltaPosition.y * this.HandheldSensitivity;
-                Quaternion localRotation4 = base.transform.localRotation;
-                Vector3 eulerAngles4 = localRotation4.eulerAngles;
-                eulerAngles4.x = x3;
-                localRotation4.eulerAngles = eulerAngles4;
-                base.transform.localRotation = localRotation4;
+                Quaternion yaw = base.transform.localRotation;
+                Vector3 yawAngles = yaw.eulerAngles;
+                yawAngles.y += Input.GetTouch(this.TouchCount - 1).deltaPosition.x * this.HandheldSensitivity;
+                yaw.eulerAngles = yawAngles;
+                base.transform.localRotation = yaw;
+                Quaternion pitch = base.transform.localRotation;
+                Vector3 pitchAngles = pitch.eulerAngles;
+                pitchAngles.x -= Input.GetTouch(this.TouchCount - 1).deltaPosition.y * this.HandheldSensitivity;
+                pitch.eulerAngles = pitchAngles;
+                base.transform.localRotation = pitch;
                 return;
             }
         }
@@ -97,32 +93,28 @@ public class CameraLook : MonoBehaviour
             {
                 if (this.FOVDepends)
                 {
-                    float y5 = base.transform.localRotation.eulerAngles.y + this.DeltaMousePosition.x * this.DesktopSensitivity * (base.GetComponent<Camera>().fov / this.DefaultFOV);
-                    Quaternion localRotation5 = base.transform.localRotation;
-                    Vector3 eulerAngles5 = localRotation5.eulerAngles;
-                    eulerAngles5.y = y5;
-                    localRotation5.eulerAngles = eulerAngles5;
-                    base.transform.localRotation = localRotation5;
-                    float x5 = base.transform.localRotation.eulerAngles.x + -this.DeltaMousePosition.y * this.DesktopSensitivity * (base.GetComponent<Camera>().fov / this.DefaultFOV);
-                    Quaternion localRotation6 = base.transform.localRotation;
-                    Vector3 eulerAngles6 = localRotation6.eulerAngles;
-                    eulerAngles6.x = x5;
-                    localRotation6.eulerAngles = eulerAngles6;
-                    base.transform.localRotation = localRotation6;
+                    Quaternion scaledYaw = base.transform.localRotation;
+                    Vector3 scaledYawAngles = scaledYaw.eulerAngles;
+                    scaledYawAngles.y += this.DeltaMousePosition.x * this.DesktopSensitivity * (base.GetComponent<Camera>().fov / this.DefaultFOV);
+                    scaledYaw.eulerAngles = scaledYawAngles;
+                    base.transform.localRotation = scaledYaw;
+                    Quaternion scaledPitch = base.transform.localRotation;
+                    Vector3 scaledPitchAngles = scaledPitch.eulerAngles;
+                    scaledPitchAngles.x -= this.DeltaMousePosition.y * this.DesktopSensitivity * (base.GetComponent<Camera>().fov / this.DefaultFOV);
+                    scaledPitch.eulerAngles = scaledPitchAngles;
+                    base.transform.localRotation = scaledPitch;
                     return;
                 }
-                float y7 = base.transform.localRotation.eulerAngles.y + this.DeltaMousePosition.x * this.DesktopSensitivity;
-                Quaternion localRotation7 = base.transform.localRotation;
-                Vector3 eulerAngles7 = localRotation7.eulerAngles;
-                eulerAngles7.y = y7;
-                localRotation7.eulerAngles = eulerAngles7;
-                base.transform.localRotation = localRotation7;
-                float x7 = base.transform.localRotation.eulerAngles.x + -this.DeltaMousePosition.y * this.DesktopSensitivity;
-                Quaternion localRotation8 = base.transform.localRotation;
-                Vector3 eulerAngles8 = localRotation8.eulerAngles;
-                eulerAngles8.x = x7;
-                localRotation8.eulerAngles = eulerAngles8;
-                base.transform.localRotation = localRotation8;
+                Quaternion yaw = base.transform.localRotation;
+                Vector3 yawAngles = yaw.eulerAngles;
+                yawAngles.y += this.DeltaMousePosition.x * this.DesktopSensitivity;
+                yaw.eulerAngles = yawAngles;
+                base.transform.localRotation = yaw;
+                Quaternion pitch = base.transform.localRotation;
+                Vector3 pitchAngles = pitch.eulerAngles;
+                pitchAngles.x -= this.DeltaMousePosition.y * this.DesktopSensitivity;
+                pitch.eulerAngles = pitchAngles;
+                base.transform.localRotation = pitch;
             }
         }
     }

@@ -21,18 +21,11 @@ public class DamageVisualisation : MonoBehaviour
         // from green and blue.
         if (other.impactForceSum.magnitude > 5f)
         {
-            float num = base.GetComponent<Renderer>().material.color.r + other.impactForceSum.magnitude / 30f;
             Color color = base.GetComponent<Renderer>().material.color;
-            color.r = num;
+            color.r += other.impactForceSum.magnitude / 30f;
+            color.g -= other.impactForceSum.magnitude / 30f;
+            color.b -= other.impactForceSum.magnitude / 30f;
             base.GetComponent<Renderer>().material.color = color;
-            float num2 = base.GetComponent<Renderer>().material.color.g - other.impactForceSum.magnitude / 30f;
-            Color color3 = base.GetComponent<Renderer>().material.color;
-            color3.g = num2;
-            base.GetComponent<Renderer>().material.color = color3;
-            float num4 = base.GetComponent<Renderer>().material.color.b - other.impactForceSum.magnitude / 30f;
-            Color color5 = base.GetComponent<Renderer>().material.color;
-            color5.b = num4;
-            base.GetComponent<Renderer>().material.color = color5;
         }
     }
 
@@ -42,18 +35,11 @@ public class DamageVisualisation : MonoBehaviour
         // so green and blue come back by about as much as was taken.
         if (base.GetComponent<Renderer>().material.color.r > this.StartingRedAmount)
         {
-            float num = base.GetComponent<Renderer>().material.color.r - Time.fixedDeltaTime * 2f;
             Color color = base.GetComponent<Renderer>().material.color;
-            color.r = num;
+            color.r -= Time.fixedDeltaTime * 2f;
+            color.g += Time.fixedDeltaTime * 2f;
+            color.b += Time.fixedDeltaTime * 2f;
             base.GetComponent<Renderer>().material.color = color;
-            float num3 = base.GetComponent<Renderer>().material.color.g + Time.fixedDeltaTime * 2f;
-            Color color3 = base.GetComponent<Renderer>().material.color;
-            color3.g = num3;
-            base.GetComponent<Renderer>().material.color = color3;
-            float num5 = base.GetComponent<Renderer>().material.color.b + Time.fixedDeltaTime * 2f;
-            Color color5 = base.GetComponent<Renderer>().material.color;
-            color5.b = num5;
-            base.GetComponent<Renderer>().material.color = color5;
         }
     }
 }

@@ -21,23 +21,13 @@ public class GUIScreenPosition : MonoBehaviour
     public void Awake()
     {
         // Example: screenPosX 0.25 on a 1920-pixel-wide screen gives an x of 480.
-        float x = this.screenPosX * (float)Screen.width;
         Rect pixelInset = base.GetComponent<GUITexture>().pixelInset;
-        pixelInset.x = x;
-        base.GetComponent<GUITexture>().pixelInset = pixelInset;
-        float y = this.screenPosY * (float)Screen.height;
-        Rect pixelInset3 = base.GetComponent<GUITexture>().pixelInset;
-        pixelInset3.y = y;
-        base.GetComponent<GUITexture>().pixelInset = pixelInset3;
+        pixelInset.x = this.screenPosX * Screen.width;
+        pixelInset.y = this.screenPosY * Screen.height;
         // Size scales with the screen too: screenSizeY 0.1 at a height of 1080 gives 108 pixels.
-        float width = (float)Screen.width * this.screenSizeX;
-        Rect pixelInset5 = base.GetComponent<GUITexture>().pixelInset;
-        pixelInset5.width = width;
-        base.GetComponent<GUITexture>().pixelInset = pixelInset5;
-        float height = (float)Screen.height * this.screenSizeY;
-        Rect pixelInset7 = base.GetComponent<GUITexture>().pixelInset;
-        pixelInset7.height = height;
-        base.GetComponent<GUITexture>().pixelInset = pixelInset7;
+        pixelInset.width = Screen.width * this.screenSizeX;
+        pixelInset.height = Screen.height * this.screenSizeY;
+        base.GetComponent<GUITexture>().pixelInset = pixelInset;
     }
 
     public void FixedUpdate()
@@ -46,22 +36,12 @@ public class GUIScreenPosition : MonoBehaviour
         // orientation.
         if (this.Dynamic)
         {
-            float x = this.screenPosX * (float)Screen.width;
             Rect pixelInset = base.GetComponent<GUITexture>().pixelInset;
-            pixelInset.x = x;
+            pixelInset.x = this.screenPosX * Screen.width;
+            pixelInset.y = this.screenPosY * Screen.height;
+            pixelInset.width = Screen.width * this.screenSizeX;
+            pixelInset.height = Screen.height * this.screenSizeY;
             base.GetComponent<GUITexture>().pixelInset = pixelInset;
-            float y = this.screenPosY * (float)Screen.height;
-            Rect pixelInset3 = base.GetComponent<GUITexture>().pixelInset;
-            pixelInset3.y = y;
-            base.GetComponent<GUITexture>().pixelInset = pixelInset3;
-            float width = (float)Screen.width * this.screenSizeX;
-            Rect pixelInset5 = base.GetComponent<GUITexture>().pixelInset;
-            pixelInset5.width = width;
-            base.GetComponent<GUITexture>().pixelInset = pixelInset5;
-            float height = (float)Screen.height * this.screenSizeY;
-            Rect pixelInset7 = base.GetComponent<GUITexture>().pixelInset;
-            pixelInset7.height = height;
-            base.GetComponent<GUITexture>().pixelInset = pixelInset7;
         }
     }
 }

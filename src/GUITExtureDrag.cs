@@ -48,17 +48,15 @@ public class GUITExtureDrag : MonoBehaviour
         {
             if (this.SyncX)
             {
-                float num = Input.mousePosition.x / Screen.width + this.Difference.x;
                 Vector3 position = base.transform.position;
-                position.x = num;
+                position.x = Input.mousePosition.x / Screen.width + this.Difference.x;
                 base.transform.position = position;
             }
             if (this.SyncY)
             {
-                float num4 = Input.mousePosition.y / Screen.height + this.Difference.y;
-                Vector3 position3 = base.transform.position;
-                position3.y = num4;
-                base.transform.position = position3;
+                Vector3 position = base.transform.position;
+                position.y = Input.mousePosition.y / Screen.height + this.Difference.y;
+                base.transform.position = position;
             }
         }
         // Leaving the bounds pauses the drag without ending it; coming back resumes it while the

@@ -46,16 +46,12 @@ public class HealthRecorder : MonoBehaviour
 				
 				if(RecordedHealth[(int)ArrayCounter] > 0)
 				{
-					float LerpFix = Mathf.Lerp(Health.GuiFiller.fillAmount, Health.FillerStartingWidth * (RecordedHealth[(int)ArrayCounter] / 100f), 0.2f);
-					
-					Health.GuiFiller.fillAmount = LerpFix;
+					Health.GuiFiller.fillAmount = Mathf.Lerp(Health.GuiFiller.fillAmount, Health.FillerStartingWidth * (RecordedHealth[(int)ArrayCounter] / 100f), 0.2f);
 				}
 				
 				else
 				{
-					float LerpFix = Mathf.Lerp(Health.GuiFiller.fillAmount, 0, 0.2f);
-					
-					Health.GuiFiller.fillAmount = LerpFix;
+					Health.GuiFiller.fillAmount = Mathf.Lerp(Health.GuiFiller.fillAmount, 0, 0.2f);
 				}
 			}
 			

@@ -228,12 +228,11 @@ public class MostUsedMethod : MonoBehaviour {
 
     public bool isRated
     {
-        get { return PlayerPrefs.GetInt("israted1") == 0 ? false : true; }
+        get { return PlayerPrefs.GetInt("israted1") != 0; }
 
         set
         {
-            var rated = value ? 1 : 0;
-            PlayerPrefs.SetInt("israted1", rated);
+            PlayerPrefs.SetInt("israted1", value ? 1 : 0);
         }
     }
     public bool ShouldShowRate()
@@ -272,7 +271,6 @@ public class MostUsedMethod : MonoBehaviour {
                 // to the same file.
                 string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
 
-                File.WriteAllBytes(destination, texture.EncodeToPNG());
                 File.WriteAllBytes(destination, dataToSave);
 
                 AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");

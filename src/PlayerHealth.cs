@@ -58,16 +58,14 @@ public class PlayerHealth : MonoBehaviour
 		{
 			// Health is treated as a 0 to 100 range, so 50 health with a starting fill of 0.8
 			// gives 0.4.
-			float NewFillerWight = FillerStartingWidth*(Health/100f);
-			GuiFiller.fillAmount = NewFillerWight;
+			GuiFiller.fillAmount = FillerStartingWidth*(Health/100f);
 			
 		}
 		else
 			if(!Won)
 		{
 			GameManager.should_punch_stop = true;
-			int GuiFillerWight = 0;
-			GuiFiller.fillAmount = GuiFillerWight;
+			GuiFiller.fillAmount = 0;
 			Health = 0;
 			Legs.IsHolding = false;
 			Manager.Get = true;

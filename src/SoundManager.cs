@@ -107,8 +107,7 @@ public class SoundManager : MonoBehaviour
         get
         {
             // Sound is on when the key is missing, and any nonzero stored value counts as on.
-            int t = PlayerPrefs.GetInt("sound", 1);
-            if (t == 0)
+            if (PlayerPrefs.GetInt("sound", 1) == 0)
             {
                 return false;
             }
@@ -119,8 +118,7 @@ public class SoundManager : MonoBehaviour
         }
         set
         {
-            int t = value ? 1 : 0;
-            PlayerPrefs.SetInt("sound", t);
+            PlayerPrefs.SetInt("sound", value ? 1 : 0);
             // Stores the preference, then mutes every AudioSource on this object when sound is
             // turned off.
             SetAllAudioSources(!value);

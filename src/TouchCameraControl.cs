@@ -24,13 +24,11 @@ public class TouchCameraControl : MonoBehaviour
 		if(Input.touchCount == 2)
 		{
 			// Two-finger drag tilts by the average vertical movement of both touches.
-			float x = transform.rotation.eulerAngles.x + (Input.GetTouch(0).deltaPosition.y + Input.GetTouch(1).deltaPosition.y)/ 2;
 			Vector3 angles = transform.rotation.eulerAngles;
-			angles.x = x;
+			angles.x += (Input.GetTouch(0).deltaPosition.y + Input.GetTouch(1).deltaPosition.y)/ 2;
 			transform.rotation = Quaternion.Euler(angles);
-			float y = transform.rotation.eulerAngles.y + (Input.GetTouch(0).deltaPosition.x + Input.GetTouch(1).deltaPosition.x)/ 2;
 			angles = transform.rotation.eulerAngles;
-			angles.y = y;
+			angles.y += (Input.GetTouch(0).deltaPosition.x + Input.GetTouch(1).deltaPosition.x)/ 2;
 			transform.rotation = Quaternion.Euler(angles);
 		}
 		if(Input.touchCount == 1)
@@ -65,9 +63,8 @@ public class TouchCameraControl : MonoBehaviour
 		if(Physics.Raycast(transform.position,(MainCamera.transform.position-transform.position)/ Vector3.Distance(MainCamera.transform.position,transform.position),out hit ,5,CameraDebugRaycastMask))
 		{
 			// Stops 0.2 short of the hit so the camera stays clear of the surface.
-			float hitDistance = hit.distance - 0.2f;
 			Vector3 cameraPosition = MainCamera.transform.localPosition;
-			cameraPosition.z = hitDistance;
+			cameraPosition.z = hit.distance - 0.2f;
 			MainCamera.transform.localPosition = cameraPosition;
 		}
 		else
