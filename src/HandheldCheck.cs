@@ -24,7 +24,7 @@ public class HandheldCheck : MonoBehaviour
 	{
 		if(AutoCheck == true)
 		{
-			IsHandheld = SystemInfo.deviceType == DeviceType.Handheld ? true : false;
+			IsHandheld = SystemInfo.deviceType == DeviceType.Handheld;
 		}
 		
 		Switch();
@@ -47,13 +47,13 @@ public class HandheldCheck : MonoBehaviour
 					
 					else
 					{
-						(HandheldComponents[HandheldArrayCounter] as MonoBehaviour).enabled = (IsHandheld ? true : false);
+						(HandheldComponents[HandheldArrayCounter] as MonoBehaviour).enabled = IsHandheld;
 					}
 				}
 				
 				else
 				{
-					HandheldComponents[HandheldArrayCounter].gameObject.SetActive((IsHandheld ? true : false));
+					HandheldComponents[HandheldArrayCounter].gameObject.SetActive(IsHandheld);
 				}
 				
 				++HandheldArrayCounter;
@@ -70,13 +70,13 @@ public class HandheldCheck : MonoBehaviour
 					
 					else
 					{
-						(DesktopComponents[DesktopArrayCounter] as MonoBehaviour).enabled = (IsHandheld ? false : true);
+						(DesktopComponents[DesktopArrayCounter] as MonoBehaviour).enabled = !IsHandheld;
 					}
 				}
 				
 				else
 				{
-					DesktopComponents[DesktopArrayCounter].gameObject.SetActive((IsHandheld ? false : true));
+					DesktopComponents[DesktopArrayCounter].gameObject.SetActive(!IsHandheld);
 				}
 				
 				++DesktopArrayCounter;

@@ -27,7 +27,7 @@ public class MoveRigidbody : MonoBehaviour
 	{
 		if(AutoCheck == true)
 		{
-			IsHandheld = SystemInfo.deviceType == DeviceType.Handheld ? true : false;
+			IsHandheld = SystemInfo.deviceType == DeviceType.Handheld;
 		}
 	}
 	

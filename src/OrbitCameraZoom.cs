@@ -15,7 +15,7 @@ public class OrbitCameraZoom : MonoBehaviour
 	{
 		if(AutoCheck == true)
 		{
-			IsHandheld = SystemInfo.deviceType == DeviceType.Handheld ? true : false;
+			IsHandheld = SystemInfo.deviceType == DeviceType.Handheld;
 		}
 	}
 	

@@ -25,7 +25,7 @@ public class ReplayRecorder : MonoBehaviour
 		Act = (RecordEnum)Switcher.Play.GetHashCode();
 		// Дедовский метод записи
 		
-		if(Act == 0)
+		if(Act == RecordEnum.Record)
 		{
 			// Если кнопкой ничего не делать, то просто записывать
 			
