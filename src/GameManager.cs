@@ -265,7 +265,7 @@ public class GameManager : MonoBehaviour
 	}
 	public void ShareMethod(){
 		Time.timeScale = 1f;
-		MostUsedMethod.Instance.shareMethod ("","",!(MostUsedMethod.isTakenAlread));
+		MostUsedMethod.Instance.shareMethod ("","",!(MostUsedMethod.isTakenAlready));
 	}
 
 	public void TryShowFullScreenNow(){

@@ -238,7 +238,7 @@ public class HomeScene : MonoBehaviour {
 	public void ShareUs() {
 		GameAnalytics.NewDesignEvent("Share US");
 		// Takes a new screenshot only if none has been captured yet this session.
-		MostUsedMethod.Instance.shareMethod(string.Empty, string.Empty, !MostUsedMethod.isTakenAlread);
+		MostUsedMethod.Instance.shareMethod(string.Empty, string.Empty, !MostUsedMethod.isTakenAlready);
 	    if (GlobalValues.Get_RateLikeShare("Share") == 0)
 	    {
 	        GlobalValues.Set_RateLikeShare("Share", 1);

@@ -29,7 +29,7 @@ public class MostUsedMethod : MonoBehaviour {
     public string fb = "fb://page/000000000000000";
     public string facebook = "https://social.example/example-studio/";
     public string screenShotName = "screentoshare.png";
-    public static bool isTakenAlread;
+    public static bool isTakenAlready;
     public string IosBannerId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
     public string IosInterId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
     public string IosVideoId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
@@ -178,7 +178,7 @@ public class MostUsedMethod : MonoBehaviour {
     public void TakeScreenShotandSave()
     {
         Application.CaptureScreenshot(screenShotName);
-        isTakenAlread = true;
+        isTakenAlready = true;
     }
 
     private IEnumerator doSharing(string url, string message, bool takeScreenShot)

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PlayerStability : MonoBehaviour {
 	public float error = 0f;//error term
-	float perviousError = 0f;
+	float previousError = 0f;
 	float proportional = 0f;
 	float Derivative = 0f;
 	float integral = 0f;
@@ -19,21 +19,21 @@ public class PlayerStability : MonoBehaviour {
 	// Use this for initialization
 	void Start(){
 		startX = this.transform.position.x;
-		Initilization ();
+		Initialization ();
 	}
-	void Initilization(){
+	void Initialization(){
 		integral = 0f;
 		error = 0f;
-		perviousError = 0f;
+		previousError = 0f;
 		rigidBody = transform.GetComponent<Rigidbody> ();
 	}
 	void FixedUpdate(){
 		float CurrentX = transform.position.x;
 		error = startX - CurrentX;
 		proportional = presentCoefficient * error;
-		Derivative = pastCoefficient * (error - perviousError);
-		perviousError = error;
-		// Initilization does not reset sum. The integral term keeps growing from every step since
+		Derivative = pastCoefficient * (error - previousError);
+		previousError = error;
+		// Initialization does not reset sum. The integral term keeps growing from every step since
 		// this object started.
 		sum += error;
 		integral = futureCoefficient * sum;

@@ -45,11 +45,11 @@ public class moveTowards : MonoBehaviour {
 	}
 
 	
-	private void FollowTargetWithRotation (Transform sbject, Transform target, Vector3 direction, float distanceToStop, float speed) 
+	private void FollowTargetWithRotation (Transform subject, Transform target, Vector3 direction, float distanceToStop, float speed) 
 	{
 		// Forces apply only until the foot has moved the stop distance along z from its start;
 		// then the step ends.
-		if(Mathf.Abs(sbject.transform.localPosition.z - stepStartPos.z) < distanceToStop){
+		if(Mathf.Abs(subject.transform.localPosition.z - stepStartPos.z) < distanceToStop){
 			if(leftShift)
 			{
 				// No step forces are applied while the body is airborne.

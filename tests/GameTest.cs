@@ -22,7 +22,7 @@ public abstract class GameTest
 		HomeScene.isInited = false;
 		GameManager.score = new int[2];
 		GameManager.should_punch_stop = false;
-		MostUsedMethod.isTakenAlread = false;
+		MostUsedMethod.isTakenAlready = false;
 		UnityEngine.Random.InitState(1);
 		Scenes.AddAll();
 	}

@@ -303,7 +303,7 @@ public class MenuTests : GameTest
 		Screen.width = 8;
 		Screen.height = 4;
 		MostUsedMethod.Instance.shareMethod("", "", true);
-		Assert.True(MostUsedMethod.isTakenAlread);
+		Assert.True(MostUsedMethod.isTakenAlready);
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "screentoshare.png")));
 		string log = Log(() => Engine.Run(0.4f));
 		Assert.Contains("EXTRA_STREAM", log);
