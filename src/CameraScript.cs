@@ -4,22 +4,22 @@ using UnityEngine;
 /// Orbits the menu camera around CenterObject once MenuSmoothCamera reports that it has arrived.
 /// </summary>
 public class CameraScript : MonoBehaviour {
-    private Transform player;
+    private Transform center;
     public float speed;
 
 
 	void Start () {
         // Getting target
-        player = GameObject.Find("CenterObject").transform;
+        center = GameObject.Find("CenterObject").transform;
 
     }
 
     void Update() {
         if (MenuSmoothCamera.current.Is_Camera_reached==true) {
-            transform.RotateAround(player.transform.position, Vector3.up, speed * Time.deltaTime);
+            transform.RotateAround(center.position, Vector3.up, speed * Time.deltaTime);
         }
 
         // The camera aims at the target every frame, even before the orbit starts.
-        transform.LookAt(player.transform.position);
+        transform.LookAt(center.position);
     }
 }

@@ -82,26 +82,26 @@ using UnityEngine.UI;
 			
 			// Forces are reset before input is read, so a foot push set by Forwards or Backwards
 			// lasts only until the next physics step.
-			Vector3 buff = Chest.GetComponent<ConstantForce>().force;
-			buff.z = ChestStartingForce;
-			Chest.GetComponent<ConstantForce>().force = buff;
+			Vector3 chestForce = Chest.GetComponent<ConstantForce>().force;
+			chestForce.z = ChestStartingForce;
+			Chest.GetComponent<ConstantForce>().force = chestForce;
 			
-			Vector3 buff1 = LegsRoot.GetComponent<ConstantForce>().force;
-			buff1.z = 0;
-			LegsRoot.GetComponent<ConstantForce>().force = buff1;
+			Vector3 legsForce = LegsRoot.GetComponent<ConstantForce>().force;
+			legsForce.z = 0;
+			LegsRoot.GetComponent<ConstantForce>().force = legsForce;
 			
 			// Red channel is 1/d² - 1, so the line turns red only when the hand is closer than one
 			// unit to the chest.
 			Debug.DrawLine(Primary.position, Chest.position, new Color((1f / Vector3.Distance(Primary.position, Chest.position) * (1f / Vector3.Distance(Primary.position, Chest.position))) - 1f, 0, 1));
 			Debug.DrawLine(Primary2.position, Chest.position, new Color((1f / Vector3.Distance(Primary2.position, Chest.position) * (1f / Vector3.Distance(Primary2.position, Chest.position))) - 1f, 0, 1));
 			
-			Vector3 reduceRightX = leftFoot.GetComponent<ConstantForce>().force;
-			reduceRightX.z = 0;
-			leftFoot.GetComponent<ConstantForce>().force = reduceRightX;
+			Vector3 leftFootForce = leftFoot.GetComponent<ConstantForce>().force;
+			leftFootForce.z = 0;
+			leftFoot.GetComponent<ConstantForce>().force = leftFootForce;
 			
-			Vector3 reduceLeftX = rightFoot.GetComponent<ConstantForce>().force;
-			reduceLeftX.z = 0;
-			rightFoot.GetComponent<ConstantForce>().force = reduceLeftX;
+			Vector3 rightFootForce = rightFoot.GetComponent<ConstantForce>().force;
+			rightFootForce.z = 0;
+			rightFoot.GetComponent<ConstantForce>().force = rightFootForce;
 			
 			// PrimaryActionButton adds 0.04 and PrimaryAction adds another 0.04, so one held step
 			// raises ActionLimiter by 0.08. The punch drives for about 13 steps before it reaches
@@ -162,18 +162,18 @@ using UnityEngine.UI;
 						rightSpring.maxDistance = 0;
 						leftSpring.minDistance = 3;
 						leftSpring.maxDistance = 4;
-						Vector3 reduceRightX = leftFoot.GetComponent<ConstantForce>().force;
-						reduceRightX.z = -Strength * 10;
-						leftFoot.GetComponent<ConstantForce>().force = reduceRightX;
+						Vector3 leftFootForce = leftFoot.GetComponent<ConstantForce>().force;
+						leftFootForce.z = -Strength * 10;
+						leftFoot.GetComponent<ConstantForce>().force = leftFootForce;
 					}
 					else {
 						leftSpring.minDistance = 0;
 						leftSpring.maxDistance = 0;
 						rightSpring.minDistance = 3;
 						rightSpring.maxDistance = 4;
-						Vector3 reduceLeftX = rightFoot.GetComponent<ConstantForce>().force;
-						reduceLeftX.z = -Strength * 10;
-						rightFoot.GetComponent<ConstantForce>().force = reduceLeftX;
+						Vector3 rightFootForce = rightFoot.GetComponent<ConstantForce>().force;
+						rightFootForce.z = -Strength * 10;
+						rightFoot.GetComponent<ConstantForce>().force = rightFootForce;
 					}
 					stepCount++;
 					stepTimer = Time.time;
@@ -201,18 +201,18 @@ using UnityEngine.UI;
 						rightSpring.maxDistance = 0;
 						leftSpring.minDistance = 4;
 						leftSpring.maxDistance = 4;
-						Vector3 reduceRightX = leftFoot.GetComponent<ConstantForce>().force;
-						reduceRightX.z = Strength * 15;
-						leftFoot.GetComponent<ConstantForce>().force = reduceRightX;
+						Vector3 leftFootForce = leftFoot.GetComponent<ConstantForce>().force;
+						leftFootForce.z = Strength * 15;
+						leftFoot.GetComponent<ConstantForce>().force = leftFootForce;
 					}
 					else {
 						leftSpring.minDistance = 0;
 						leftSpring.maxDistance = 0;
 						rightSpring.minDistance = 4;
 						rightSpring.maxDistance = 4;
-						Vector3 reduceLeftX = rightFoot.GetComponent<ConstantForce>().force;
-						reduceLeftX.z = Strength * 15;
-						rightFoot.GetComponent<ConstantForce>().force = reduceLeftX;
+						Vector3 rightFootForce = rightFoot.GetComponent<ConstantForce>().force;
+						rightFootForce.z = Strength * 15;
+						rightFoot.GetComponent<ConstantForce>().force = rightFootForce;
 					}
 					stepCount++;
 					stepTimer = Time.time;

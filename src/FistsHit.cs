@@ -58,9 +58,9 @@ public class FistsHit : MonoBehaviour
                 // Blood count grows with force and the BloodAmount setting: force 20 at the
                 // default 50 gives 1 * 5 = 5.
                 this.BloodPrefab.GetComponent<ParticleAnimator>().GetComponent<ParticleEmitter>().maxEmission = other.impactForceSum.magnitude / 20f * (PlayerPrefs.GetFloat("BloodAmount", 50f) / 10f);
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.BloodPrefab, other.contacts[0].point, Quaternion.identity);
+                GameObject blood = UnityEngine.Object.Instantiate<GameObject>(this.BloodPrefab, other.contacts[0].point, Quaternion.identity);
                 // Parented to the part that was hit so the blood moves with it.
-                gameObject.transform.SetParent(other.gameObject.transform);
+                blood.transform.SetParent(other.gameObject.transform);
             }
         }
     }

@@ -14,7 +14,7 @@ public class PlayerHealth : MonoBehaviour
 	public float FillerStartingWidth;
 	public int Deaths;
 	public bool Won;
-	private int player;
+	private int opponentIndex;
 	
 	void Start()
 	{
@@ -26,7 +26,7 @@ public class PlayerHealth : MonoBehaviour
 			DeathsIndicator = GameObject.Find("RedWinsCount").GetComponent<Text>();
 			OpponentLegs = GameObject.Find("RightPlayer").transform.GetChild(5).GetComponent<Balance>();
 			OpponentID = 2;
-			player = 1;
+			opponentIndex = 1;
 			
 		}
 		else
@@ -36,7 +36,7 @@ public class PlayerHealth : MonoBehaviour
 				DeathsIndicator = GameObject.Find("BlueWinsCount").GetComponent<Text>();
 				OpponentLegs = GameObject.Find("LeftPlayer").transform.GetChild(5).GetComponent<Balance>();
 				OpponentID = 1;
-				player = 0;
+				opponentIndex = 0;
 		    }
 		// The bar's fill at start counts as full health, so later fills scale from it rather than
 		// from 1.
@@ -84,7 +84,7 @@ public class PlayerHealth : MonoBehaviour
 		// Any exception from the screenshot is swallowed so the round result still gets reported.
 		try{MostUsedMethod.Instance.TakeScreenShotandSave();}catch{}
 		yield return new WaitForSeconds(1f);
-		Manager.Win(player,false);
+		Manager.Win(opponentIndex,false);
 		
 	}
 	
