@@ -81,10 +81,10 @@ public class Balance : MonoBehaviour {
 			}
 			//if you're not standing = you're thrown
 			if (!IsStanding) {
-				RaycastHit h = new RaycastHit ();
+				RaycastHit chestHit = new RaycastHit ();
 				//Check == chest == down line with lenth of 1 if it hits an an opponent then being thrown
-				if(Physics.Raycast (Chest.transform.position, Vector3.down, out h, 1,Mask)){
-					if(h.transform.tag == OpponentTag){
+				if(Physics.Raycast (Chest.transform.position, Vector3.down, out chestHit, 1,Mask)){
+					if(chestHit.transform.tag == OpponentTag){
 						IsThrown = true;
 						Debug.Log("IsThrown" + this.gameObject.name + this.gameObject.transform.parent.name);
 					}	

@@ -28,13 +28,13 @@ using UnityEngine;
 				float step = DeltaMousePosition * (Sensitivity * 450f / Screen.width);
 				if (transform.localScale.x + step < MaxScale) {
 					if (transform.localScale.x + step > 0) {
-						var temp = transform.localScale;
-						temp.x = transform.localScale.x + step;
-						transform.localScale = temp;
+						var scale = transform.localScale;
+						scale.x = transform.localScale.x + step;
+						transform.localScale = scale;
 
-						var tempt = transform.localPosition;
-						tempt.x = Offset + transform.localScale.x * 5;
-						transform.localPosition = tempt;
+						var position = transform.localPosition;
+						position.x = Offset + transform.localScale.x * 5;
+						transform.localPosition = position;
 					}
 				}
 			}

@@ -16,13 +16,13 @@ public class BarValueSet : MonoBehaviour {
 	/// scale 0.4.
 	/// </summary>
 	public void Awake() {
-		var temp = transform.localScale;
-		temp.x = (PlayerPrefs.GetFloat(Prefs, Value) - MinValue) / MaxValue;
-		transform.localScale = temp;
+		var scale = transform.localScale;
+		scale.x = (PlayerPrefs.GetFloat(Prefs, Value) - MinValue) / MaxValue;
+		transform.localScale = scale;
 		
-		var tempt = transform.localPosition;
-		tempt.x = Bar.Offset + transform.localScale.x * 5;
-		transform.localPosition = tempt;
+		var position = transform.localPosition;
+		position.x = Bar.Offset + transform.localScale.x * 5;
+		transform.localPosition = position;
 	}
 
 	public void Update() {

@@ -17,8 +17,8 @@ public class BloodMark : MonoBehaviour {
 
 		if(Spawn == 0) {
 			// The mark is placed at the first particle's x/z position at a fixed height of 0.12.
-			var temp = new Vector3(other.GetComponent<ParticleEmitter>().particles[0].position.x, 0.12f, other.GetComponent<ParticleEmitter>().particles[0].position.z);
-			Instantiate(Prefab, temp, Quaternion.Euler(0, Random.Range(-180, 180), 0));
+			var position = new Vector3(other.GetComponent<ParticleEmitter>().particles[0].position.x, 0.12f, other.GetComponent<ParticleEmitter>().particles[0].position.z);
+			Instantiate(Prefab, position, Quaternion.Euler(0, Random.Range(-180, 180), 0));
 		}
 	}
 }

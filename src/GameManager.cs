@@ -196,11 +196,11 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            Invoke("rwd", 1.5f);
+            Invoke("reward_extra_chance", 1.5f);
         }
     }
 
-    void rwd()
+    void reward_extra_chance()
     {
         // Send analytics - player took chance
         GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Player gets extra chance by watching ad.");

@@ -40,9 +40,9 @@ public class HomeScene : MonoBehaviour {
 		// persists. Returning to the menu would otherwise create duplicates.
 		if (!isInited) {
 			isInited = true;
-			GameObject test = (GameObject)Instantiate(prefab);
-			test.name = "Ads";
-			DontDestroyOnLoad(test.gameObject);
+			GameObject ads = Instantiate(prefab);
+			ads.name = "Ads";
+			DontDestroyOnLoad(ads);
 		}
 		// Looks up by the name set above, so renaming that object breaks this lookup. The menu
 		// music plays from the persistent object.
@@ -170,13 +170,13 @@ public class HomeScene : MonoBehaviour {
     }
 
     /// <summary>
-    /// k is the 1-based arena number. Locked arenas open the unlock panel, where child 1 holds the
+    /// The arena number is 1-based. Locked arenas open the unlock panel, where child 1 holds the
     /// "like us" offer for arena 2 and child 0 holds the coin offer.
     /// </summary>
-    public void LoadLevel(int k) {
-		if (GlobalValues.Get_Arena_Lock_Status(k) == 0) {
+    public void LoadLevel(int arena) {
+		if (GlobalValues.Get_Arena_Lock_Status(arena) == 0) {
 			Arena_Unlock_Panel.SetActive(true);
-			num_to_unlock = k;
+			num_to_unlock = arena;
 			if (num_to_unlock == 2) {
 				Arena_Unlock_Panel.transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(false);
 				Arena_Unlock_Panel.transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(true);
@@ -185,9 +185,9 @@ public class HomeScene : MonoBehaviour {
 				Arena_Unlock_Panel.transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(false);
 			}
 		} else {
-            GameAnalytics.NewDesignEvent("Arena " + k + " Selected.");
+            GameAnalytics.NewDesignEvent("Arena " + arena + " Selected.");
             GlobalValues.Is_Arena_random = false;
-			GlobalValues.Arena_Num = k;
+			GlobalValues.Arena_Num = arena;
             Select_Arena_Panel.SetActive(false);
 			loading_panel.SetActive(true);
             Invoke ("LoadLevel2", 1.5f);
@@ -245,11 +245,11 @@ public class HomeScene : MonoBehaviour {
 	        GlobalValues.Coins += 30;
 	        // The toast is delayed so it shows after the share sheet opens. The 30-coin reward is
 	        // granted once per install.
-	        Invoke("awk", 0.5f);
+	        Invoke("show_award_toast", 0.5f);
 	    }
 	}
 
-	void awk() {
+	void show_award_toast() {
 		Toast.current.Show("You have been awarded with 30 Coins.", 1.5f);
 	}
 
@@ -294,30 +294,30 @@ public class HomeScene : MonoBehaviour {
 	{
 		// The 50 coins are granted only when the ad call reports success, after a short delay.
 		if (Ads_Script.current.ShowRewardedVideoAd ()) {
-			Invoke("rwd", 0.8f);
+			Invoke("reward_coins", 0.8f);
 		}
 	}
-	void rwd()
+	void reward_coins()
 	{
 		GameAnalytics.NewDesignEvent("Coins Awarded on the basis of Video Ads.");
 		Toast.current.Show("50 coins have been awarded to you.", 1.5f);
 		GlobalValues.Coins += 50;
 	}
-	public void  OnSliderValueChange (Slider sd) 
+	public void  OnSliderValueChange (Slider slider) 
 	{
-		audio_source.volume = GlobalValues.SoundVolume = sd.value;
+		audio_source.volume = GlobalValues.SoundVolume = slider.value;
 	}
 
-	public void SelectMode (bool s)
+	public void SelectMode (bool single)
 	{
-		GameAnalytics.NewDesignEvent(s == true? "Single Mode" : "Double Mode");
-		GlobalValues.Is_Single_Player = s;
+		GameAnalytics.NewDesignEvent(single == true? "Single Mode" : "Double Mode");
+		GlobalValues.Is_Single_Player = single;
 		Home_Panel.SetActive (false);
 		Select_Player_Panel.SetActive(true);
 	}
 
-	public void Select_Player(string a) {
-		if (a == "left") {
+	public void Select_Player(string side) {
+		if (side == "left") {
 			if (GlobalValues.Get_Character_Lock_Status(GlobalValues.LeftPlayer) == 0) {
 				Character_Unlock_panel.SetActive(true);
 				num_to_unlock = GlobalValues.LeftPlayer;
@@ -332,7 +332,7 @@ public class HomeScene : MonoBehaviour {
 				left_select_panel.SetActive(false);
 				left_selected.SetActive(true);
 			}
-		} else if (a == "right") {
+		} else if (side == "right") {
 			if (GlobalValues.Get_Character_Lock_Status(GlobalValues.RightPlayer) == 0) {
 				Character_Unlock_panel.SetActive(true);
 				num_to_unlock = GlobalValues.RightPlayer;
@@ -363,16 +363,16 @@ public class HomeScene : MonoBehaviour {
 		}
 	}
 
-	public void Set_Difficulty_Level(int a) {
+	public void Set_Difficulty_Level(int step) {
 		// Wraps around through 0..3. Difficulty_Values and Difficulty_Text_List each need at least
 		// 4 entries. Any value other than ±1 just reapplies the current level.
-		if (a == 1) {
+		if (step == 1) {
 			if (GlobalValues.difficulty_num == 3) {
 				GlobalValues.difficulty_num = 0;
 			} else {
 				GlobalValues.difficulty_num++;
 			}
-		} else if (a == -1) {
+		} else if (step == -1) {
 			if (GlobalValues.difficulty_num == 0) {
 				GlobalValues.difficulty_num = 3;
 			} else {

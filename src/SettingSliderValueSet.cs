@@ -20,9 +20,9 @@ public class SettingSliderValueSet : MonoBehaviour
 	{
 
 		// Maps the saved value back to an x position between Min and Max.
-		float trans = Min + PlayerPrefs.GetFloat(Prefs,Value)/(Max/(Max-Min))/MaxValue;
+		float x = Min + PlayerPrefs.GetFloat(Prefs,Value)/(Max/(Max-Min))/MaxValue;
 		
-		transform.position = new Vector3(trans,transform.position.y,transform.position.z);
+		transform.position = new Vector3(x,transform.position.y,transform.position.z);
 	}
 	
 	public void FixedUpdate ()

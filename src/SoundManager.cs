@@ -127,12 +127,12 @@ public class SoundManager : MonoBehaviour
     /// <summary>
     /// A true value mutes and false unmutes, which is the inverse of isSound.
     /// </summary>
-    public void SetAllAudioSources(bool val)
+    public void SetAllAudioSources(bool mute)
     {
         AudioSource[] audios = this.GetComponents<AudioSource>();
         foreach (AudioSource a in audios)
         {
-            a.mute = val;
+            a.mute = mute;
         }
     }
 }

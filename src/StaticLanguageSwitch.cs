@@ -21,11 +21,11 @@ public class StaticLanguageSwitch : MonoBehaviour
 		PlayerPrefs.SetInt("Language",Language.GetHashCode());
 		
 		// Every text in the scene is refreshed at once after the switch.
-		StaticTextLanguage[] SLS = (StaticTextLanguage[])FindObjectsOfType(typeof(StaticTextLanguage));
+		StaticTextLanguage[] texts = (StaticTextLanguage[])FindObjectsOfType(typeof(StaticTextLanguage));
 		
-		for(int i = 0; i< SLS.Length; i++)
+		for(int i = 0; i< texts.Length; i++)
 		{
-			SLS[i].UpdateLanguage();
+			texts[i].UpdateLanguage();
 		}
 	}
 	

@@ -9,8 +9,8 @@ public class TransferToGame : MonoBehaviour
 	public GameObject LoadingText;
 	public float SmoothTime;
 	public string SceneName;
-	float mathfvelocity ;
-	Vector3 vectorvelocity = Vector3.zero;
+	float fovVelocity ;
+	Vector3 positionVelocity = Vector3.zero;
 	bool Transfer;
 
 	public void FixedUpdate()
@@ -19,8 +19,8 @@ public class TransferToGame : MonoBehaviour
 		{
 			MainCamera.GetComponent<MenuSmoothCamera>().enabled=false;
 			// Zooms toward a field of view of 20 while flying to the game view.
-			MainCamera.fieldOfView = Mathf.SmoothDamp(MainCamera.fieldOfView, 20 ,ref mathfvelocity, SmoothTime);
-			MainCamera.transform.position =Vector3.SmoothDamp(MainCamera.transform.position,CamTransform.position, ref vectorvelocity,SmoothTime);
+			MainCamera.fieldOfView = Mathf.SmoothDamp(MainCamera.fieldOfView, 20 ,ref fovVelocity, SmoothTime);
+			MainCamera.transform.position =Vector3.SmoothDamp(MainCamera.transform.position,CamTransform.position, ref positionVelocity,SmoothTime);
 			MainCamera.transform.rotation = Quaternion.Slerp(MainCamera.transform.rotation, CamTransform.rotation,SmoothTime/100);
 			
 			// Loads the scene once the camera is within 0.1 of the target, and keeps calling while
