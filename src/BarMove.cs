@@ -29,7 +29,7 @@ using UnityEngine;
 				if (transform.localScale.x + step < MaxScale) {
 					if (transform.localScale.x + step > 0) {
 						var scale = transform.localScale;
-						scale.x = transform.localScale.x + step;
+						scale.x += step;
 						transform.localScale = scale;
 
 						var position = transform.localPosition;
